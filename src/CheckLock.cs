@@ -1,0 +1,26 @@
+using UnityEngine;
+
+
+public class CheckLock : MonoBehaviour {
+	public int readPoints=0;
+	private readonly int limit;
+	
+	public CheckLock ()
+	{
+		limit=1000;
+	}
+	
+	public virtual void Awake ()
+	{
+		// At 1000 points or more, the lock child is hidden and the hover colour changes.
+		if (readPoints>=limit)
+		{
+			transform.FindChild("lock").active=false;
+			SendMessage("changeHoverColor");
+		}
+	}
+
+    public virtual void Main ()
+	{
+	}
+}

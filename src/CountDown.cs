@@ -1,0 +1,68 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+public class CountDown : MonoBehaviour {
+	private Transform UI;
+	
+	private float screenWidth;
+	
+	private float screenHeight;
+	
+	private float centerX;
+	
+	private float centerY;
+	
+	private int num=0;
+	
+	private float sum=0;
+	
+	public virtual void Start ()
+	{
+		screenWidth=Screen.width;
+		screenHeight=Screen.height;
+		
+		num=3;
+		sum=0;
+		// Scale is set to a quarter of the screen size in pixels.
+		float num2=screenWidth / 4;
+		Vector3 localScale = transform.localScale;
+		localScale.x = num2;
+		transform.localScale = localScale;
+		float num3=screenHeight / 4;
+		Vector3 localScale2 = transform.localScale;
+		localScale2.y = num3;
+		transform.localScale = localScale2;
+		
+		// The root receives ResumeGame when the count ends.
+		UI=transform.root;
+		SendMessage("writeTxtDefault",RuntimeServices.op_Addition(num  , string.Empty   ));
+	}
+	
+	public virtual void FixedUpdate ()
+	{
+		sum+=Time.fixedDeltaTime;
+		// Ticks about once per second of fixed time, showing 3, 2, 1. It then resumes the game and
+		// resets to 3 for the next use.
+		if (sum>1.0f)
+		{
+			sum=0;
+			if (num==1)
+			{
+				UI.SendMessage("ResumeGame");
+				num=3;
+				SendMessage("writeTxtDefault",RuntimeServices.op_Addition(num  ,string.Empty  ));
+				transform.active=false;
+			}
+			else
+			{
+				num--;
+				SendMessage("writeTxtDefault",RuntimeServices.op_Addition(num  ,string.Empty  ));
+			}
+			
+		}
+	}
+
+    public virtual void Main ()
+	{
+	}
+}

@@ -1,0 +1,29 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ProfessorFollow : MonoBehaviour
+{
+    public Transform target;
+	
+	public ProfessorFollow()
+	{
+	}
+	
+	/// <summary>
+	/// Only z is tracked, staying 10 units behind the target. x and y are kept, and this runs in
+	/// LateUpdate so it follows the target's movement for the same frame.
+	/// </summary>
+	public virtual void LateUpdate()
+	{
+		float z = target.position.z - 10;
+		Vector3 aux_v = ((Component)this).transform.position;
+		aux_v.z = z;
+		((Component)this).transform.position = aux_v;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using ArabicSupport;
+using Boo.Lang.Runtime;
+/// <summary>
+/// Splash sequence: fade in, logo, fade out, then the main menu.
+/// </summary>
+[System.Serializable]
+public class UIStart : MonoBehaviour
+{
+	public Transform logo;
+	
+	public Transform fadeIn;
+	
+	public Transform fadeOut;
+	
+	private GameObject Audio;
+	
+	private Transform currentTrnasform;
+	
+	public virtual void Start()
+	{
+		iPhoneSettings.screenCanDarken = false;
+		Screen.sleepTimeout = -1;
+		currentTrnasform = fadeIn;
+		currentTrnasform.gameObject.active = true;
+		Audio = GameObject.Find("AudioController");
+		Audio.SendMessage("Play", "LogoSFX");
+	}
+	
+	/// <summary>
+	/// Each step's animation calls the next handler when it finishes.
+	/// </summary>
+	public virtual void onFinishFadingIn()
+	{
+		currentTrnasform = logo;
+		currentTrnasform.gameObject.active = true;
+	}
+	
+	public virtual void onFinishLogo()
+	{
+		currentTrnasform = fadeOut;
+		currentTrnasform.gameObject.active = true;
+	}
+	
+	public virtual void onFinishFadingOut()
+	{
+		Application.LoadLevel(gameResources.GameMenu);
+	}
+}

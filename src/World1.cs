@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class World1 : MonoBehaviour
+{
+	/// <summary>
+	/// Public fields are serialized, so references assigned in the editor persist.
+	/// </summary>
+	public Transform fog1_effect1;
+	public Transform fog2_effect1;
+	public Transform fog1_effect2;
+	public Transform fog2_effect2;
+	public Transform current_particle1;
+	public Transform current_particle2;
+	public World1()
+	{
+	}
+
+	public virtual void Awake()
+	{
+		// GameObject.Find matches active objects only and returns null when none matches.
+		GameObject gameObject = GameObject.Find("particles");
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

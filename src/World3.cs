@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class World3 : MonoBehaviour
+{
+	public World3()
+	{
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	/// <summary>
+	/// Unity calls Update every frame while the component is enabled.
+	/// </summary>
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
