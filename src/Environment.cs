@@ -1,6 +1,12 @@
 using UnityEngine;
 using System.Collections;
 
+public enum State{
+	easy,
+	medium,
+	hard
+}
+
 /// <summary>
 /// Builds the track ahead of the player, switches between the themed worlds and places the chasing
 /// monster, power-ups and coins.

@@ -3,6 +3,12 @@ using System.Collections;// To use IEnumerator
 using System.Collections.Generic;// To use List
 using System;// To use [Serializable]
 
+public enum FadeType
+{
+	fade_in,
+	fade_out
+}
+
 [Serializable]
 public class Fading : MonoBehaviour 
 {

@@ -3,6 +3,17 @@ using System.Collections;// To use IEnumerator
 using System.Collections.Generic;// To use List
 using System;// To use [Serializable]
 
+public enum CodeState
+{
+	one,
+	two,
+	three,
+	four,
+	five,
+	six,
+	seven
+}
+
 [Serializable]
 public class Hack : MonoBehaviour {
 	private	ControlState 	state = ControlState.WaitingForFirstTouch;

@@ -63,6 +63,8 @@ public class SwitchScene : MonoBehaviour {
 		MainMenu = menu.gameObject;
 		Loading = MainUI.FindChild("Loading").gameObject;	
 		NewMainMenu = MainUI.FindChild("NewMainMenu").gameObject;
+		// CallMenu shows the main menu under this name.
+		GameMenu = NewMainMenu;
 		
 		CurrentCenter = null;
 		Option = menu.FindChild("Options").gameObject;
@@ -569,7 +571,7 @@ public class SwitchScene : MonoBehaviour {
 	
 	public  void loadCharacter2(){
 		Audio.SendMessage("Play","buttonSFX");
-		ChangeTexture.character = 1;
+		ChangeTexture.character = 2;
 		AnimateCharacters();
 	}
 	

@@ -27,7 +27,37 @@ public enum StatOfDead
 {
 	cliff,
 	fall,
-	down
+	down,
+	obstacle,
+	nothing
+}
+
+public enum GameState{
+	start,
+	run,
+	run2,
+	run3,
+	noControl,
+	gameOver
+}
+
+public enum PlayerState{
+	center,
+	left,
+	right
+}
+
+public enum Direct{
+	none,
+	Up,
+	Down,
+	Left,
+	Right,
+	Center
+}
+
+public enum TakeDirect{
+	none
 }
 
 

@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum UIPos {
+	up,
+	down,
+	stretch,
+	centerBackGround
+}
+
 [System.Serializable]
 public class Scratch : MonoBehaviour 
 {

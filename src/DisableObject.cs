@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DisableObject : MonoBehaviour {
+	
+	public void disableGameObject(){
+		gameObject.active = false;
+	}
+}
