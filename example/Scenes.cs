@@ -471,7 +471,7 @@ public static class Scenes
 			if (monster)
 			{
 				b.startMonster = Obj("startMonster", block, 0, 0, 10).transform;
-				b.endMonster = Obj("endMonster", block, 0, 0, 14).transform;
+				b.endMonster = Obj("endMonster", block, 0, 0, 16).transform;
 			}
 		});
 		if (obstacle || bar)
