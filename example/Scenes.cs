@@ -310,7 +310,8 @@ public static class Scenes
 		Box(gate, new Vector3(20, 4, 1), true);
 		Add<Environment>(environment, e =>
 		{
-			e.easyBlocks = new[] { GateBlock("E_Gate"), Block("E_Block_01", obstacle: true), Block("E_Block_15", monster: true), Block("E_Block_02", bar: true), TrainingBlock() };
+			e.easyBlocks = new[] { GateBlock("E_Gate"), Block("E_Block_01", obstacle: true, zones: new[] { "StartRock", "EndRock" }),
+				Block("E_Block_15", monster: true, zones: new[] { "Camera_Slide", "BladesSFX" }), Block("E_Block_02", bar: true, zones: new[] { "Jump2", "StoneSFX" }), TrainingBlock() };
 			e.hardBlocks = new[] { GateBlock("H_Gate"), Block("H_Block_01", obstacle: true), Block("H_Block_07", monster: true), Block("H_Block_02", bar: true) };
 			e.mediumBlocks = new Transform[0];
 			e.currentAirBlocks = new[] { AirBlock("AirBlock1"), AirBlock("AirBlock2") };
@@ -427,13 +428,17 @@ public static class Scenes
 	/// that builds the next block, EndPoint 5.5 before its end, the safety collider, traps, coins and a
 	/// power-up slot.
 	/// </summary>
-	static Transform Block(string name, bool obstacle = false, bool monster = false, bool bar = false, float length = Length)
+	static Transform Block(string name, bool obstacle = false, bool monster = false, bool bar = false, float length = Length, params string[] zones)
 	{
 		GameObject block = Prefab(name);
 		GameObject ground = Obj("Block", block);
-		Box(ground, new Vector3(12, 1, length), false, -0.5f, length / 2);
-		Add<MeshRenderer>(ground);
-		Add<ChangeTexture>(ground, c => { c.textWorld1 = new Texture[] { blank }; c.textWorld2 = new Texture[] { blank }; c.textWorld3 = new Texture[] { blank }; });
+		// The bar block has a hole to jump over, from 12 to 18.
+		Box(ground, new Vector3(12, 1, bar ? 12 : length), false, -0.5f, bar ? 6 : length / 2);
+		if (bar) Box(Obj("Ground2", block, z: 18), new Vector3(12, 1, length - 18), false, -0.5f, (length - 18) / 2);
+		Textured(ground);
+		if (monster) Textured(Obj("Block2", ground));
+		for (int i = 0; i < zones.Length; i++)
+			Box(Obj(zones[i], block, 0, 1, length * (i + 1) / (zones.Length + 1), tag: zones[i]), new Vector3(12, 4, 1), true);
 		GameObject save = Obj("SaveCollider", block, y: -1);
 		Box(save, new Vector3(12, 1, length + 12), false, -0.5f, length / 2);
 		GameObject turn = Obj("Turn", block, y: 1, z: length * 0.75f, tag: "Turn");
@@ -490,6 +495,12 @@ public static class Scenes
 		Obj("start", curve, 0, -1, 30);
 		Obj("end", curve, 0, -1, 50);
 		return block.transform;
+	}
+
+	static void Textured(GameObject go)
+	{
+		Add<MeshRenderer>(go);
+		Add<ChangeTexture>(go, c => { c.textWorld1 = new Texture[] { blank }; c.textWorld2 = new Texture[] { blank }; c.textWorld3 = new Texture[] { blank }; });
 	}
 
 	/// <summary>The block that ends a world: its gate point Change2, and a bridge over the gap before it.</summary>
