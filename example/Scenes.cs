@@ -310,9 +310,10 @@ public static class Scenes
 		Box(gate, new Vector3(20, 4, 1), true);
 		Add<Environment>(environment, e =>
 		{
+			// Slot Length-2 starts a run after the tutorial, so the monster block, which has no obstacle, is there.
 			e.easyBlocks = new[] { GateBlock("E_Gate"), Block("E_Block_01", obstacle: true, zones: new[] { "StartRock", "EndRock" }),
-				Block("E_Block_15", monster: true, zones: new[] { "Camera_Slide", "BladesSFX" }), Block("E_Block_02", bar: true, zones: new[] { "Jump2", "StoneSFX" }), TrainingBlock() };
-			e.hardBlocks = new[] { GateBlock("H_Gate"), Block("H_Block_01", obstacle: true), Block("H_Block_07", monster: true), Block("H_Block_02", bar: true) };
+				Block("E_Block_02", bar: true, zones: new[] { "Jump2", "StoneSFX" }), Block("E_Block_15", monster: true, zones: new[] { "Camera_Slide", "BladesSFX" }), TrainingBlock() };
+			e.hardBlocks = new[] { GateBlock("H_Gate"), Block("H_Block_01", obstacle: true), Block("H_Block_02", bar: true), Block("H_Block_07", monster: true) };
 			e.mediumBlocks = new Transform[0];
 			e.currentAirBlocks = new[] { AirBlock("AirBlock1"), AirBlock("AirBlock2") };
 			e.ring = Obj("GateRing", active: false);

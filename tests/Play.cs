@@ -1,27 +1,38 @@
-// Drives the host example's own scenes with typed commands, as a player would, and keeps what it printed.
+// Drives the host example's own scenes with typed commands, as a player would, and keeps what it
+// printed. Each Play is a new session: the game's static fields start as they do when it launches.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using UnityEngine;
 using UnityStandIn;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Play : IDisposable
+public class Play
 {
+	static readonly List<KeyValuePair<FieldInfo, object>> launch = new List<KeyValuePair<FieldInfo, object>>();
 	public readonly List<string> Lines = new List<string>();
-	readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	public readonly string DataFolder;
 
-	public Play(bool keepData = false, string dataFolder = null)
+	static Play()
 	{
-		if (dataFolder != null) data = dataFolder;
-		Engine.DataPath = data;
+		foreach (Type t in typeof(gameResources).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsInitOnly && !f.IsLiteral && !t.ContainsGenericParameters) launch.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+	}
+
+	/// <summary>A new session; the data folder of an earlier one is passed for a restart.</summary>
+	public Play(string dataFolder = null)
+	{
+		foreach (var f in launch) f.Key.SetValue(null, f.Value);
+		DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Engine.DataPath = DataFolder;
 		Engine.Output = Lines.Add;
 		UnityEngine.Random.seed = 1;
 		Host.Start();
 	}
-
-	public string DataFolder => data;
 
 	public Play Do(params string[] commands)
 	{
@@ -29,7 +40,20 @@ public class Play : IDisposable
 		return this;
 	}
 
+	/// <summary>The menu, once the capsule has stopped playing.</summary>
+	public Play Menu() => Do("wait 7");
+
+	/// <summary>A run after the tutorial, once the camera has flown in.</summary>
+	public Play Run()
+	{
+		gameResources.StartDistance = 501;
+		return Do("load GamePlayLowPolygons", "wait 5");
+	}
+
 	public bool Printed(string line) => Lines.Contains(line);
 	public int Count(string line) => Lines.FindAll(l => l == line).Count;
-	public void Dispose() => Engine.Output = Console.WriteLine;
+	public static GameObject Find(string path) => GameObject.Find(path);
+	public static T Get<T>(string path) where T : Component => GameObject.Find(path).GetComponent<T>();
+	public static bool Active(string path) => GameObject.Find(path) != null;
+	public static Transform Professor => GameObject.Find("professor").transform;
 }

@@ -30,7 +30,7 @@ namespace UnityStandIn
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static HashSet<long> touching = new HashSet<long>();
 		static readonly Dictionary<Component, LabelState> labels = new Dictionary<Component, LabelState>();
-		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static bool loading;
 		static int building, pendingLevel = -1;
 		static float fixedTime;
@@ -40,6 +40,11 @@ namespace UnityStandIn
 		/// <summary>Clears every object, static engine state and input, for a fresh start.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); colliders.Clear(); coroutines.Clear(); doomed.Clear(); loads.Clear(); touching.Clear(); labels.Clear();
 			QuitRequested = false; loadedLevel = pendingLevel = -1; fixedTime = 0;
 			Time.timeScale = 1; Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0; Time.frameCount = 0;
@@ -192,7 +197,7 @@ namespace UnityStandIn
 		// ---------------------------------------------------------------- calls by name
 		static MethodInfo[] Methods(Type type, string name)
 		{
-			string key = type.FullName + "." + name;
+			var key = (type, name);
 			if (methods.TryGetValue(key, out MethodInfo[] found)) return found;
 			var list = new List<MethodInfo>();
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
