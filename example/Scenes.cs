@@ -440,7 +440,7 @@ public static class Scenes
 		if (monster) Textured(Obj("Block2", ground));
 		for (int i = 0; i < zones.Length; i++)
 			Box(Obj(zones[i], block, 0, 1, length * (i + 1) / (zones.Length + 1), tag: zones[i]), new Vector3(12, 4, 1), true);
-		GameObject save = Obj("SaveCollider", block, y: -1);
+		GameObject save = Obj("SaveCollider", block);
 		Box(save, new Vector3(12, 1, length + 12), false, -0.5f, length / 2);
 		GameObject turn = Obj("Turn", block, y: 1, z: length * 0.75f, tag: "Turn");
 		Box(turn, new Vector3(12, 4, 1), true);
