@@ -50,6 +50,13 @@ public class Play
 		return Do("load GamePlayLowPolygons", "wait 5");
 	}
 
+	/// <summary>Waits until the professor has run to z, as "wait" does, a frame at a time.</summary>
+	public Play To(float z)
+	{
+		for (int i = 0; i < 6000 && Professor.position.z < z; i++) Do("wait 0.0167");
+		return this;
+	}
+
 	public bool Printed(string line) => Lines.Contains(line);
 	public int Count(string line) => Lines.FindAll(l => l == line).Count;
 	public static GameObject Find(string path) => GameObject.Find(path);
