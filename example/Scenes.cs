@@ -224,8 +224,8 @@ public static class Scenes
 		Add<Mission>(Obj("mission"));
 
 		// The professor, his three skeletons and what follows him.
-		GameObject prof = Obj("professor", y: 1);
-		Add<CharacterController>(prof);
+		GameObject prof = Obj("professor");
+		Add<CharacterController>(prof, c => c.center = Vector3.up);
 		string[] profClips = { "Run1", "Run2", "Slide", "wakeup", "Jump1", "Jump2", "dead" };
 		GameObject skeleton1 = Obj("Professor1_Skeleton", prof, active: false);
 		Clips(skeleton1, 0.8f, profClips);
@@ -249,7 +249,7 @@ public static class Scenes
 			e.child1 = Obj("Hand1", qEnemy, active: false); e.child2 = Obj("Hand2", qEnemy, active: false);
 		});
 		GameObject collideCoin = Obj("CollideCoin", prof, active: false);
-		Box(collideCoin, new Vector3(8, 4, 12), true);
+		Box(collideCoin, new Vector3(8, 12, 12), true);
 		Add<Rigidbody>(collideCoin, r => r.isKinematic = true);
 		Add<Element_Collider>(collideCoin, e => e.target = prof);
 		GameObject coinCleaner = Obj("CoinCleaner", prof, z: -10);
@@ -493,8 +493,9 @@ public static class Scenes
 		Obj("start", line, 0, 1, 4);
 		Obj("end", line, 0, 1, 24);
 		GameObject curve = Obj("Curve", coins, tag: "Curve_Coins");
+		// An arc is 10 long: its drop per coin is divided by a step that reaches zero after five pairs.
 		Obj("start", curve, 0, -1, 30);
-		Obj("end", curve, 0, -1, 50);
+		Obj("end", curve, 0, -1, 40);
 		return block.transform;
 	}
 

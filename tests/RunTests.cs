@@ -180,7 +180,7 @@ public class RunTests
 	{
 		var p = new Play().Run().To(50).Do("send professor getElectronizer 500").To(700).Do("wait 3");
 		Assert.Equal(GameState.gameOver, Tap.gameState);
-		Assert.StartsWith("Ran 500\nEarned 20000\nEarned 50000\n", Label(Anchor + "Missions_UI/mission"));
+		Assert.StartsWith("Ran 500\nPickedUp 50\nEarned 20000\nEarned 50000\n", Label(Anchor + "Missions_UI/mission"));
 		p.Do("send UI Next", "wait 1");
 		int meter = Play.Get<UIScript>("UI").Meter;
 		Assert.Equal("[ffffff]" + meter, Label(Anchor + "Death_UI/Bar/bar3/Distance"));

@@ -1,0 +1,188 @@
+// Jobs 26 and 27 of JOBS.md, the mission order, and the engine rules the jobs rest on, through the
+// host example's scenes.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityStandIn;
+using Xunit;
+
+public class RulesTests
+{
+	static Transform Professor => Play.Professor;
+
+	[Fact]
+	public void UpgradesChangeTheResourcesAndResetDataRestoresThem()
+	{
+		var p = new Play();
+		var resources = Play.Get<gameResources>("gameResources");
+		resources.set_NotFallTime(50);
+		resources.set_NotObstacleTime(5);
+		resources.set_CoinTime(2);
+		resources.set_PowerUpTime(2);
+		resources.setElectronizer(true);
+		resources.setPhotonizer(true);
+		resources.setStartDistance(600);
+		p.Do("load GamePlayLowPolygons", "wait 0.1");
+		Assert.False(Environment.Training);
+		Assert.Equal(5, ((Environment)Object.FindObjectOfType(typeof(Environment))).BlockCountLimit);
+		Assert.Equal(15, Play.Get<Player>("professor").NotObstacleTime);
+		Assert.Equal(12, Professor.Find("CollideCoin").GetComponent<Element_Collider>().Duration);
+		Assert.True(Play.Active("UI/Camera/Anchor/GameUI/ElectronizerBtn") && Play.Active("UI/Camera/Anchor/GameUI/PhotonizerBtn"));
+		p.Do("send UI ElectronizerBTN");
+		Assert.False(gameResources.Electronizer);
+		Assert.False(Play.Active("UI/Camera/Anchor/GameUI/PhotonizerBtn"));
+		resources.resetData();
+		Assert.Equal(new[] { 200, 10, 10, 7 }, new[] { gameResources.NotFall_Time, gameResources.NotObstacle_Time, gameResources.Coin_Time, gameResources.AppearPowerUp });
+		Assert.False(gameResources.Photonizer);
+		Assert.Equal(600, gameResources.StartDistance);
+	}
+
+	[Fact]
+	public void MissionsGoRunThenPickUpThenEarnAsTheSavedBestsBeatThem()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "game-test-missions-" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		string file = Path.Combine(folder, "MyFile");
+		File.WriteAllLines(file, new[] { "0", "2501", "0", "0", "0", "0" });
+		var p = new Play(folder).Do("load GamePlayLowPolygons", "wait 0.1");
+		Assert.Equal("Run 5000", gameResources.currentMission + " " + gameResources.currentMissionValue);
+		Play.Get<readFile>("Readfile").Data = new[] { 30000, 10001, 60, 0, 0, 0 };
+		p.Do("send mission CheckUpdate");
+		Assert.Equal("Pick up 100", gameResources.currentMission + " " + gameResources.currentMissionValue);
+		Play.Get<readFile>("Readfile").Data = new[] { 30000, 10001, 10001, 0, 0, 0 };
+		p.Do("send mission CheckUpdate");
+		Assert.Equal("Earn 50000", gameResources.currentMission + " " + gameResources.currentMissionValue);
+		Assert.Equal(5, gameResources.meterIndex);
+	}
+
+	[Fact]
+	public void SmallBehavioursDoWhatTheirCodeSaysWhenAdded()
+	{
+		var p = new Play().Run().Do("add professor/cameraTarget setSize", "add particles MoveLand", "add professor/CoinCleaner Physic",
+			"add professor/Smoke EmitOnStart", "add particles testMovie", "add professor AnimationDebug", "add particles LODSystemPreview", "add particles World1");
+		Assert.Equal(0.6f, Professor.Find("cameraTarget").localScale.y, 3);
+		p.Do("wait 0.5");
+		Assert.True(Play.Find("particles").transform.position.x < -2);
+		Assert.True(p.Printed("log: sss"));
+		Assert.Equal(0.01f, Professor.Find("CoinCleaner").GetComponent<Rigidbody>().velocity.y, 3);
+		Assert.False(Professor.Find("Smoke").GetComponent<ParticleEmitter>().emit);
+		Assert.Equal(1, Professor.Find("Smoke").GetComponent<ParticleEmitter>().emitted);
+		Assert.True(p.Printed("movie test.mp4"));
+		Assert.Null(Professor.GetComponent<AnimationDebug>());
+		Assert.Equal(0, Play.Get<LODSystemPreview>("particles").selectedPos.length);
+
+		p.Do("add particles ProfessorFollow", "add professor/Professor1_Skeleton ProfAnimation");
+		Play.Get<ProfessorFollow>("particles").target = Professor;
+		var prof = Play.Get<ProfAnimation>("professor/Professor1_Skeleton");
+		prof.animationTarget = prof.GetComponent<Animation>();
+		prof.currentAnim = "Run1";
+		p.Do("axis Horizontal 1", "wait 0.1");
+		Assert.Equal(Professor.position.z - 10, Play.Find("particles").transform.position.z, 3);
+		Assert.True(prof.animationTarget.IsPlaying("Jump1"));
+		p.Do("add particles Lerp", "wait 0.5");
+		Environment.TargetBlock.GetComponent<Block>().Direct(1, 0);
+		Assert.Equal(new[] { 1, 0 }, new[] { Block.directX, Block.directZ });
+		Block.ResetDirect();
+		Assert.Equal(new[] { 0, 1 }, new[] { Block.directX, Block.directZ });
+
+		var spawner = new GameObject("Spawner") { active = false };
+		var spawn = spawner.AddComponent<anim>();
+		spawn.s1 = spawn.s2 = Play.Find("particles");
+		spawner.active = true;
+		Assert.Equal(10, Play.Find("particles(Clone)").transform.position.y, 3);
+
+		p.Do("add particles testAwake", "wait 0.1", "pause on");
+		Assert.True(p.Printed("log: enable") && p.Printed("log: pause"));
+		Assert.Equal(0, Time.timeScale);
+		p.Do("add particles DestroyObject", "send particles destroyObject");
+		Assert.True(Play.Active("particles"));
+		p.Do("wait 0.02");
+		Assert.False(Play.Active("particles"));
+
+		p = new Play().Menu().Do("wait 3");
+		Assert.False(Play.Active("Menu/Camera/Anchor/GameUI/NewMainMenu/Tip"));
+		Assert.False(Play.Find("Menu").transform.Find("Camera/Anchor/GameUI/NewMainMenu/Tip/Text").gameObject.active);
+	}
+
+	[Fact]
+	public void MessagesReachDisabledScriptsButNoInactiveObjectAndMissingReceiversAreReported()
+	{
+		var p = new Play().Run().Do("key Escape", "wait 1");
+		var tap = Play.Get<TapControl>("professor");
+		Assert.False(tap.enabled);
+		p.Do("send professor UpProf");
+		Assert.Equal(20.1f, tap.jumpSpeed, 3);
+		Professor.Find("BallEffect").gameObject.SendMessage("UpProf");
+		Professor.Find("Professor2_Skeleton").SendMessage("NoSuchMessage");
+		p.Do("send professor NoSuchMessage");
+		Assert.Equal(1, p.Lines.Count(l => l.StartsWith("error: ")));
+		Assert.True(p.Printed("error: SendMessage NoSuchMessage has no receiver!"));
+	}
+
+	[Fact]
+	public void ClonesPointInsideThemselvesAndDestroyWaitsForTheFrameEnd()
+	{
+		var p = new Play().Run().To(50);
+		Transform block = Environment.TargetBlock;
+		Block script = block.GetComponent<Block>();
+		Assert.Same(block, script.TargetWayPoint.parent);
+		Assert.All(script.Traps, t => Assert.Same(block, t.parent.parent));
+		Assert.Same(block, script.TargetWayPoint.GetComponent<WayPoint>().nextWayPoint[0].parent);
+		var env = (Environment)Object.FindObjectOfType(typeof(Environment));
+		Assert.NotSame(block, env.easyBlocks[3].GetComponent<Block>().TargetWayPoint.parent);
+		env.resetBlock(Environment.PreviousBlock);
+		Assert.True(Environment.PreviousBlock);
+		Engine.Step();
+		Assert.True(Environment.PreviousBlock == null);
+	}
+
+	[Fact]
+	public void CoroutinesWaitScaledTimeGoOnWhenDisabledAndStopWithTheirObject()
+	{
+		var p = new Play().Run().Do("send professor IncSpeed", "wait 0.5");
+		Assert.Equal(0.4f, Time.timeScale, 3);
+		p.Do("wait 0.3");
+		Assert.Equal(1.8f, Time.timeScale, 3);
+
+		p = new Play().Menu().Do("send Menu CallShop");
+		Play.Get<SwitchScene>("Menu").enabled = false;
+		p.Do("send Menu disableCoinUI", "wait 0.5");
+		Assert.True(Play.Active("Menu/Camera/Anchor/GameUI/MainMenu/Coin"));
+		p.Do("send Menu BackToStore", "send Menu disableCoinUI");
+		GameObject menu = Play.Find("Menu");
+		menu.active = false;
+		p.Do("wait 0.5");
+		menu.active = true;
+		Assert.False(Play.Active("Menu/Camera/Anchor/GameUI/MainMenu/Coin"));
+		Assert.True(Play.Active("Menu/Camera/Anchor/GameUI/MainMenu/Store"));
+	}
+
+	[Fact]
+	public void ScenesLoadWithOnlyTheKeptObjectsCarriedOver()
+	{
+		var p = new Play();
+		GameObject readfile = Play.Find("Readfile"), ui = Play.Find("UI");
+		p.Do("load Menu");
+		Assert.Same(readfile, Play.Find("Readfile"));
+		Assert.True(ui == null);
+		Assert.Single(Engine.FindAll<gameResources>());
+		var camera = Play.Get<Camera>("Menu/StoreCamera");
+		camera.transform.position = new Vector3(0, 5, 0);
+		p.Do("wait 7", "send Menu CallShop");
+		Assert.Equal(0, camera.transform.position.y);
+	}
+
+	[Fact]
+	public void TriggersReachBothObjectsAndTheMagnetDrawsCoinsIn()
+	{
+		string atoms = "UI/Camera/Anchor/GameUI/Up_UI/AtomicMolecules";
+		var p = new Play().Run().To(50).Do("send professor getElectronizer 300").To(146);
+		int before = int.Parse(Play.Get<UILabel>(atoms).text);
+		int ahead = Engine.FindAll<CoinFollow>().Count();
+		Assert.True(ahead > 5);
+		p.To(175);
+		Assert.Equal((before + ahead).ToString(), Play.Get<UILabel>(atoms).text);
+		// The arc rises to 5 over the professor's head: only the magnet brings its top in.
+		Assert.DoesNotContain(Engine.FindAll<CoinFollow>(), c => c.transform.position.z < 175);
+	}
+}
