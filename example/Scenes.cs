@@ -307,7 +307,7 @@ public static class Scenes
 			return p.transform;
 		};
 		GameObject gate = Obj("DimensionParticle", active: false, tag: "GateStart");
-		Box(gate, new Vector3(20, 4, 1), true);
+		Box(gate, new Vector3(20, 20, 1), true);
 		Add<Environment>(environment, e =>
 		{
 			// Slot Length-2 starts a run after the tutorial, so the monster block, which has no obstacle, is there.
@@ -423,6 +423,7 @@ public static class Scenes
 	}
 
 	const float Length = 60;
+	// Trigger zones across the track are high enough that a jump cannot pass over them.
 
 	/// <summary>
 	/// A block of the track, 60 long from its root: ground, three lanes of waypoints, the Turn trigger
@@ -439,11 +440,11 @@ public static class Scenes
 		Textured(ground);
 		if (monster) Textured(Obj("Block2", ground));
 		for (int i = 0; i < zones.Length; i++)
-			Box(Obj(zones[i], block, 0, 1, length * (i + 1) / (zones.Length + 1), tag: zones[i]), new Vector3(12, 4, 1), true);
+			Box(Obj(zones[i], block, 0, 1, length * (i + 1) / (zones.Length + 1), tag: zones[i]), new Vector3(12, 20, 1), true);
 		GameObject save = Obj("SaveCollider", block);
 		Box(save, new Vector3(12, 1, length + 12), false, -0.5f, length / 2);
 		GameObject turn = Obj("Turn", block, y: 1, z: length * 0.75f, tag: "Turn");
-		Box(turn, new Vector3(12, 4, 1), true);
+		Box(turn, new Vector3(12, 20, 1), true);
 		Obj("EndPoint", block, z: length - 5.5f);
 		Obj("PowerUp", block, z: length / 2);
 		Add<Block>(block, b =>
@@ -523,12 +524,12 @@ public static class Scenes
 		for (int i = 0; i < order.Length; i++)
 		{
 			GameObject zone = Obj("Instruction" + i, block.gameObject, 0, 1, 40 * (i + 1), tag: "instruction");
-			Box(zone, new Vector3(12, 4, 1), true);
+			Box(zone, new Vector3(12, 20, 1), true);
 			TrainState state = order[i];
 			Add<BlockTrain>(zone, b => b.state = state);
 		}
 		GameObject air = Obj("AirCollider", block.gameObject, 0, 1, 20, tag: "airCollider");
-		Box(air, new Vector3(12, 4, 1), true);
+		Box(air, new Vector3(12, 20, 1), true);
 		return block;
 	}
 
