@@ -105,6 +105,22 @@ public class RulesTests
 	}
 
 	[Fact]
+	public void StopLetsALoopEndWhileStopNowCutsAndMusicIsOneTrack()
+	{
+		var p = new Play().Menu().Do("send AudioController Stop gearMusic", "send AudioController StopNow GearSFX", "send AudioController PlayMusic gearMusic");
+		Assert.True(Play.Get<AudioSource>("AudioController/gearMusic").isPlaying);
+		Assert.False(Play.Get<AudioSource>("AudioController/menuMusic").isPlaying);
+		p.Do("send AudioController Play menuMusic", "send AudioController Stop menuMusic", "send AudioController PitchShifts menuMusic", "wait 0.5");
+		Assert.True(Play.Get<AudioSource>("AudioController/menuMusic").isPlaying);
+		p.Do("wait 0.5");
+		Assert.False(Play.Get<AudioSource>("AudioController/menuMusic").isPlaying);
+		p.Do("send AudioController pauseAll");
+		Assert.False(Play.Get<AudioSource>("AudioController/gearMusic").isPlaying);
+		p.Do("send AudioController resumeAll", "send AudioController StopNow gearMusic");
+		Assert.Equal("sound stop gearMusic", p.Lines.Last());
+	}
+
+	[Fact]
 	public void MessagesReachDisabledScriptsButNoInactiveObjectAndMissingReceiversAreReported()
 	{
 		var p = new Play().Run().Do("key Escape", "wait 1");
