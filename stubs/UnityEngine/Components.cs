@@ -198,8 +198,8 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float startDelay;
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
+		public int played;
+		public void Play() => played++;
 	}
 
 	public class AudioClip : Object

@@ -21,7 +21,6 @@ namespace UnityStandIn
 		/// <summary>Scene builders by build index; the host fills it.</summary>
 		public static readonly List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>>();
 		public static bool QuitRequested;
-		public static int loadedLevel = -1;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Collider> colliders = new List<Collider>();
@@ -46,7 +45,7 @@ namespace UnityStandIn
 				foreach (Component c in go.components) c.destroyed = true;
 			}
 			objects.Clear(); colliders.Clear(); coroutines.Clear(); doomed.Clear(); loads.Clear(); touching.Clear(); labels.Clear();
-			QuitRequested = false; loadedLevel = pendingLevel = -1; fixedTime = 0;
+			QuitRequested = false; pendingLevel = -1; fixedTime = 0;
 			Time.timeScale = 1; Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0; Time.frameCount = 0;
 			Input.frameTouches = new Touch[0]; Input.keysDown.Clear(); Input.axes.Clear(); Input.acceleration = Vector3.zero;
 			PlayerPrefs.Reload();
@@ -410,7 +409,6 @@ namespace UnityStandIn
 			loading = true;
 			try { Scenes[index].Value(); }
 			finally { loading = false; }
-			loadedLevel = index;
 			Print("scene " + Scenes[index].Key + " loaded");
 			foreach (GameObject go in objects.GetRange(before, objects.Count - before))
 				if (go.transform.parent is null && go.inScene) Refresh(go);
