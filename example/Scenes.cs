@@ -156,12 +156,12 @@ public static class Scenes
 		GameObject bar = Obj("Bar", loading);
 		Add<LoadingBar>(loading, l => { l.bar = bar.transform; l.percent = Add<UILabel>(bar); });
 		GameObject worlds = Obj("Worlds", loading);
-		foreach (int points in new[] { 1000, 0 })
+		foreach (string world in new[] { "World2", "World3" })
 		{
-			GameObject entry = Obj(points > 0 ? "World2" : "World3", worlds);
+			GameObject entry = Obj(world, worlds);
 			Obj("lock", entry);
 			Add<HoverColor>(entry);
-			Add<CheckLock>(entry, c => c.readPoints = points);
+			Add<CheckLock>(entry);
 		}
 
 		GameObject menuLabel = Obj("MenuLabel", gameUI, active: false);
@@ -477,7 +477,7 @@ public static class Scenes
 			b.Traps = list.ToArray();
 			if (monster)
 			{
-				b.startMonster = Obj("startMonster", block, 0, 0, 10).transform;
+				b.startMonster = Obj("startMonster", block, 0, 0, 4).transform;
 				b.endMonster = Obj("endMonster", block, 0, 0, 16).transform;
 			}
 		});

@@ -13,6 +13,7 @@ public class CheckLock : MonoBehaviour {
 	public virtual void Awake ()
 	{
 		// At 1000 points or more, the lock child is hidden and the hover colour changes.
+		readPoints = GameObject.Find("Readfile").GetComponent<readFile>().Data[0];
 		if (readPoints>=limit)
 		{
 			transform.FindChild("lock").active=false;

@@ -5,8 +5,7 @@ public class HalfAlpha : MonoBehaviour
 	public virtual void OnGUI ()
 	{
 
-		// Zero alpha makes GUI drawn with this tint invisible.
-		GUI.color = new Color(1,1,1,0);
+		GUI.color = new Color(1,1,1,0.5f);
 
 	}
 }

@@ -60,9 +60,8 @@ public class MonsterAI : MonoBehaviour {
 			pos.x								= Mathf.Lerp(transform.position.x,Target.position.x,4*Time.deltaTime);
 			transform.position 					= pos;
 			Debug.Log("Monster distance : " + Mathf.Abs(transform.position.z-EndZ));
-			// The monster is removed whenever it is 5 or more units from EndZ on z. This includes
-			// the first frame if it starts that far away.
-			if (Mathf.Abs(transform.position.z-EndZ) >= 5) 
+			// The monster is removed once it has come within 5 units of EndZ on z.
+			if (Mathf.Abs(transform.position.z-EndZ) < 5) 
 				RemoveMonster();
 		}
 	}

@@ -161,12 +161,17 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void EntriesUnlockAt1000Points()
+	public void WorldsUnlockOnceTheSavedBestScoreReaches1000Points()
 	{
-		new Play().Menu().Do("send Menu CallPlay1");
-		Assert.False(Play.Active(UI + "Loading/Worlds/World2/lock"));
-		Assert.Equal(Color.white.ToString(), Play.Get<HoverColor>(UI + "Loading/Worlds/World2").hover.ToString());
+		var p = new Play().Menu().Do("send Menu CallPlay1");
+		Assert.True(Play.Active(UI + "Loading/Worlds/World2/lock"));
 		Assert.True(Play.Active(UI + "Loading/Worlds/World3/lock"));
+		// A run that hits the rock scores 6000 or more.
+		new Play(p.DataFolder).Run().To(100).Do("wait 2");
+		new Play(p.DataFolder).Menu().Do("send Menu CallPlay1");
+		Assert.False(Play.Active(UI + "Loading/Worlds/World2/lock"));
+		Assert.False(Play.Active(UI + "Loading/Worlds/World3/lock"));
+		Assert.Equal(Color.white.ToString(), Play.Get<HoverColor>(UI + "Loading/Worlds/World2").hover.ToString());
 	}
 
 	[Fact]

@@ -36,12 +36,20 @@ public class RunTests
 		Transform[] blocks = Play.Find("Environment/Blocks").transform.Cast<Transform>().ToArray();
 		Assert.Equal(new[] { "E_Block_15(Clone)", "E_Block_01(Clone)" }, blocks.Select(b => b.name));
 		Assert.Equal(blocks[0].Find("EndPoint").position.z + 5.5f, blocks[1].position.z, 3);
-		Assert.True(p.Printed("sound start monsterSFX"));
+		Assert.True(p.Printed("sound start monsterSFX") && Play.Active("Monster"));
 		p.To(87).Do("key W").To(110);
 		Assert.True(p.Printed("log: reset BlockE_Block_15(Clone)"));
 		Assert.Contains(Engine.FindAll<CoinFollow>(), c => c.transform.position.z > 120);
 		Assert.Equal(new[] { "E_Block_01(Clone)", "E_Block_02(Clone)" }, Play.Find("Environment/Blocks").transform.Cast<Transform>().Select(b => b.name));
 		Assert.Single(Environment.TargetBlock.GetComponent<Block>().Traps, t => t.gameObject.active);
+
+		// The monster, let loose at the monster block's Turn, closes in on its end point and leaves once within 5.
+		p.To(126).Do("key W").To(140);
+		float[] distances = p.Lines.Where(l => l.StartsWith("log: Monster distance : ")).Select(l => float.Parse(l.Substring(24))).ToArray();
+		Assert.True(distances.Length > 100);
+		Assert.Equal(distances.OrderByDescending(d => d), distances);
+		Assert.True(distances.Last() < 5 && p.Printed("sound stop monsterSFX"));
+		Assert.False(Play.Active("Monster"));
 	}
 
 	[Fact]
