@@ -1,8 +1,10 @@
 // The host example: it loads scene "Start", reads one command a line from standard input and does
 // the player's or the engine's part (../shared/STANDIN.md has the list), printing what the game does.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityStandIn;
 
@@ -56,6 +58,7 @@ public static class Host
 				break;
 			case "tilt": Input.acceleration = new Vector3(Number(w[1]), Number(w[2]), 0); break;
 			case "axis": Engine.SetAxis(w[1], Number(w[2])); break;
+			case "gyro": Engine.SetGyro(new Vector3(Number(w[1]), Number(w[2]), Number(w[3]))); break;
 			case "send":
 				GameObject target = Object(w[1]);
 				if (target == null) break;
@@ -72,7 +75,11 @@ public static class Host
 				Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(w[2])).FirstOrDefault(t => t != null && typeof(Component).IsAssignableFrom(t));
 				GameObject holder = Object(w[1]);
 				if (type == null) Engine.Print("no component " + w[2]);
-				else if (holder != null) holder.AddComponent(type);
+				else if (holder != null)
+				{
+					var fields = w.Skip(3).Select(a => a.Split('=', 2)).Select(a => Inspector(type.GetField(a[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) ?? throw new ArgumentException(a[0]), a[1])).ToList();
+					Engine.Add(holder, type, c => fields.ForEach(f => f.Key.SetValue(c, f.Value)));
+				}
 				break;
 			case "pause": Engine.ApplicationPause(w[1] == "on"); break;
 			case "show": GameObject shown = Object(w[1]); if (shown != null) Show(shown.transform, ""); break;
@@ -89,6 +96,14 @@ public static class Host
 		if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
 		if (bool.TryParse(s, out bool b)) return b;
 		return s;
+	}
+
+	/// <summary>A field's value as a scene's inspector gives it: an object path for a GameObject or component, else a number, word or true/false.</summary>
+	static KeyValuePair<FieldInfo, object> Inspector(FieldInfo field, string value)
+	{
+		Type t = field.FieldType;
+		object v = t == typeof(GameObject) ? Object(value) : typeof(Component).IsAssignableFrom(t) ? Object(value)?.GetComponent(t) : Convert.ChangeType(Value(value), t, CultureInfo.InvariantCulture);
+		return new KeyValuePair<FieldInfo, object>(field, v);
 	}
 
 	static GameObject Object(string path)
@@ -119,7 +134,8 @@ public static class Host
 	static void Show(Transform t, string indent)
 	{
 		string parts = string.Join(", ", t.GetComponents<Component>().Where(c => !(c is Transform))
-			.Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : "")));
+			.Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : "")
+				+ (c is Animation a && a.isPlaying ? " playing " + string.Join(" ", a.Cast<AnimationState>().Where(s => a.IsPlaying(s.name)).Select(s => s.name)) : "")));
 		string text = t.GetComponent<UILabel>()?.text ?? t.GetComponent<TextMesh>()?.text ?? t.GetComponent<GUIText>()?.text;
 		Engine.Print(indent + t.name + (t.gameObject.active ? "" : " (inactive)") + " at " + t.position + (parts.Length > 0 ? " [" + parts + "]" : "")
 			+ (string.IsNullOrEmpty(text) ? "" : " text \"" + text.Replace("\n", "\\n") + "\""));

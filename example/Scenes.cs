@@ -506,12 +506,18 @@ public static class Scenes
 		Add<ChangeTexture>(go, c => { c.textWorld1 = new Texture[] { blank }; c.textWorld2 = new Texture[] { blank }; c.textWorld3 = new Texture[] { blank }; });
 	}
 
-	/// <summary>The block that ends a world: its gate point Change2, and a bridge over the gap before it.</summary>
+	/// <summary>
+	/// The block that ends a world: its gate point Change2, a bridge over the gap before it, and a fork
+	/// where the middle lane splits into the right (first) and left lanes.
+	/// </summary>
 	static Transform GateBlock(string name)
 	{
 		Transform gate = Block(name);
 		Obj("Change2", gate.gameObject, 0, 1, 2);
 		Box(Obj("Bridge", gate.gameObject), new Vector3(12, 1, 60), false, -0.5f, -30);
+		WayPoint fork = gate.Find("WayPoint1a").GetComponent<WayPoint>();
+		fork.leftWayPoint = fork.rightWayPoint = null;
+		fork.nextWayPoint = new[] { gate.Find("WayPoint2b"), gate.Find("WayPoint0b") };
 		return gate;
 	}
 
@@ -528,7 +534,7 @@ public static class Scenes
 			TrainState state = order[i];
 			Add<BlockTrain>(zone, b => b.state = state);
 		}
-		GameObject air = Obj("AirCollider", block.gameObject, 0, 1, 20, tag: "airCollider");
+		GameObject air = Obj("AirCollider", block.gameObject, 0, 1, 60, tag: "airCollider");
 		Box(air, new Vector3(12, 20, 1), true);
 		return block;
 	}

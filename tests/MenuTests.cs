@@ -52,7 +52,11 @@ public class MenuTests
 		Assert.True(Play.Active(Panels + "Stats"));
 		Assert.True(Play.Get<Camera>("Menu/StatsCamera").enabled);
 		Assert.False(Play.Active("Menu/Arms/Gear"));
-		p.Do("send Menu CallShop", "send Menu disableCoinUI", "wait 0.3");
+		var storeCamera = Play.Get<Camera>("Menu/StoreCamera");
+		storeCamera.transform.position = new Vector3(0, 5, 0);
+		p.Do("send Menu CallShop");
+		Assert.Equal(0, storeCamera.transform.position.y);
+		p.Do("send Menu disableCoinUI", "wait 0.3");
 		Assert.True(Play.Active(Panels + "Coin"));
 		Assert.False(Play.Active(Panels + "Store"));
 		Assert.True(Play.Get<Camera>("Menu/CoinCamera").enabled);
@@ -60,7 +64,7 @@ public class MenuTests
 		Assert.True(Play.Active(Panels + "Store"));
 		p.Do("send Menu CallAbout", "send Menu CallOption", "send Menu BackToMenu");
 		Assert.True(Play.Active(Panels + "Options"));
-		Assert.False(Play.Get<Camera>("Menu/StoreCamera").enabled);
+		Assert.False(storeCamera.enabled);
 		Assert.True(Play.Get<Animation>(UI + "MainMenu").IsPlaying("Down_UI"));
 		Assert.True(p.Count("sound start buttonSFX") >= 6);
 		p.Do("key Escape");

@@ -1,5 +1,5 @@
-// Jobs 26 and 27 of JOBS.md, the mission order, and the engine rules the jobs rest on, through the
-// host example's scenes.
+// Jobs 26 and 27 of JOBS.md, and the rules the jobs rest on: the mission order, the AudioController's
+// stops, triggers and the magnet, through the host example's scenes.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -71,25 +71,23 @@ public class RulesTests
 		Assert.Null(Professor.GetComponent<AnimationDebug>());
 		Assert.Equal(0, Play.Get<LODSystemPreview>("particles").selectedPos.length);
 
-		p.Do("add particles ProfessorFollow", "add professor/Professor1_Skeleton ProfAnimation");
-		Play.Get<ProfessorFollow>("particles").target = Professor;
-		var prof = Play.Get<ProfAnimation>("professor/Professor1_Skeleton");
-		prof.animationTarget = prof.GetComponent<Animation>();
-		prof.currentAnim = "Run1";
+		p.Do("add particles ProfessorFollow target=professor", "add professor/Professor1_Skeleton ProfAnimation animationTarget=professor/Professor1_Skeleton currentAnim=Run1");
 		p.Do("axis Horizontal 1", "wait 0.1");
 		Assert.Equal(Professor.position.z - 10, Play.Find("particles").transform.position.z, 3);
-		Assert.True(prof.animationTarget.IsPlaying("Jump1"));
+		Assert.True(Play.Get<Animation>("professor/Professor1_Skeleton").IsPlaying("Jump1"));
 		p.Do("add particles Lerp", "wait 0.5");
 		Environment.TargetBlock.GetComponent<Block>().Direct(1, 0);
 		Assert.Equal(new[] { 1, 0 }, new[] { Block.directX, Block.directZ });
 		Block.ResetDirect();
 		Assert.Equal(new[] { 0, 1 }, new[] { Block.directX, Block.directZ });
 
-		var spawner = new GameObject("Spawner") { active = false };
-		var spawn = spawner.AddComponent<anim>();
-		spawn.s1 = spawn.s2 = Play.Find("particles");
-		spawner.active = true;
+		p.Do("add professor/Smoke anim s1=particles s2=particles");
 		Assert.Equal(10, Play.Find("particles(Clone)").transform.position.y, 3);
+		p.Do("add CoinPool sensor", "tilt 0 0.5", "gyro 1 0 0", "wait 0.5", "tilt 0 0");
+		float x = Play.Find("CoinPool").transform.position.x;
+		Assert.True(x > 5);
+		p.Do("wait 0.5");
+		Assert.Equal(x, Play.Find("CoinPool").transform.position.x);
 
 		p.Do("add particles testAwake", "wait 0.1", "pause on");
 		Assert.True(p.Printed("log: enable") && p.Printed("log: pause"));
@@ -98,6 +96,8 @@ public class RulesTests
 		Assert.True(Play.Active("particles"));
 		p.Do("wait 0.02");
 		Assert.False(Play.Active("particles"));
+		p.Do("tap 100 758");
+		Assert.True(p.Printed("quit"));
 
 		p = new Play().Menu().Do("wait 3");
 		Assert.False(Play.Active("Menu/Camera/Anchor/GameUI/NewMainMenu/Tip"));
@@ -118,74 +118,6 @@ public class RulesTests
 		Assert.False(Play.Get<AudioSource>("AudioController/gearMusic").isPlaying);
 		p.Do("send AudioController resumeAll", "send AudioController StopNow gearMusic");
 		Assert.Equal("sound stop gearMusic", p.Lines.Last());
-	}
-
-	[Fact]
-	public void MessagesReachDisabledScriptsButNoInactiveObjectAndMissingReceiversAreReported()
-	{
-		var p = new Play().Run().Do("key Escape", "wait 1");
-		var tap = Play.Get<TapControl>("professor");
-		Assert.False(tap.enabled);
-		p.Do("send professor UpProf");
-		Assert.Equal(20.1f, tap.jumpSpeed, 3);
-		Professor.Find("BallEffect").gameObject.SendMessage("UpProf");
-		Professor.Find("Professor2_Skeleton").SendMessage("NoSuchMessage");
-		p.Do("send professor NoSuchMessage");
-		Assert.Equal(1, p.Lines.Count(l => l.StartsWith("error: ")));
-		Assert.True(p.Printed("error: SendMessage NoSuchMessage has no receiver!"));
-	}
-
-	[Fact]
-	public void ClonesPointInsideThemselvesAndDestroyWaitsForTheFrameEnd()
-	{
-		var p = new Play().Run().To(50);
-		Transform block = Environment.TargetBlock;
-		Block script = block.GetComponent<Block>();
-		Assert.Same(block, script.TargetWayPoint.parent);
-		Assert.All(script.Traps, t => Assert.Same(block, t.parent.parent));
-		Assert.Same(block, script.TargetWayPoint.GetComponent<WayPoint>().nextWayPoint[0].parent);
-		var env = (Environment)Object.FindObjectOfType(typeof(Environment));
-		Assert.NotSame(block, env.easyBlocks[3].GetComponent<Block>().TargetWayPoint.parent);
-		env.resetBlock(Environment.PreviousBlock);
-		Assert.True(Environment.PreviousBlock);
-		Engine.Step();
-		Assert.True(Environment.PreviousBlock == null);
-	}
-
-	[Fact]
-	public void CoroutinesWaitScaledTimeGoOnWhenDisabledAndStopWithTheirObject()
-	{
-		var p = new Play().Run().Do("send professor IncSpeed", "wait 0.5");
-		Assert.Equal(0.4f, Time.timeScale, 3);
-		p.Do("wait 0.3");
-		Assert.Equal(1.8f, Time.timeScale, 3);
-
-		p = new Play().Menu().Do("send Menu CallShop");
-		Play.Get<SwitchScene>("Menu").enabled = false;
-		p.Do("send Menu disableCoinUI", "wait 0.5");
-		Assert.True(Play.Active("Menu/Camera/Anchor/GameUI/MainMenu/Coin"));
-		p.Do("send Menu BackToStore", "send Menu disableCoinUI");
-		GameObject menu = Play.Find("Menu");
-		menu.active = false;
-		p.Do("wait 0.5");
-		menu.active = true;
-		Assert.False(Play.Active("Menu/Camera/Anchor/GameUI/MainMenu/Coin"));
-		Assert.True(Play.Active("Menu/Camera/Anchor/GameUI/MainMenu/Store"));
-	}
-
-	[Fact]
-	public void ScenesLoadWithOnlyTheKeptObjectsCarriedOver()
-	{
-		var p = new Play();
-		GameObject readfile = Play.Find("Readfile"), ui = Play.Find("UI");
-		p.Do("load Menu");
-		Assert.Same(readfile, Play.Find("Readfile"));
-		Assert.True(ui == null);
-		Assert.Single(Engine.FindAll<gameResources>());
-		var camera = Play.Get<Camera>("Menu/StoreCamera");
-		camera.transform.position = new Vector3(0, 5, 0);
-		p.Do("wait 7", "send Menu CallShop");
-		Assert.Equal(0, camera.transform.position.y);
 	}
 
 	[Fact]

@@ -99,16 +99,15 @@ public class RunTests
 	}
 
 	[Fact]
-	public void AtAForkTheLastSwipeChoosesTheBranch()
+	public void AtTheGateForkTheLastSwipeChoosesTheBranch()
 	{
-		var p = new Play().Run().To(48);
-		Transform next = Environment.TargetBlock;
-		WayPoint fork = Environment.PreviousBlock.Find("WayPoint1b").GetComponent<WayPoint>();
-		fork.leftWayPoint = fork.rightWayPoint = null;
-		fork.nextWayPoint = new[] { next.Find("WayPoint2a"), next.Find("WayPoint0a") };
-		p.Do("key D").To(88);
-		Assert.True(Play.Professor.position.x > 2);
-		Assert.Equal(GameState.run3, Tap.gameState);
+		foreach (string swipe in new[] { "left", "right" })
+		{
+			var p = new Play().Run().To(50).Do("send professor getElectronizer 330").To(300).Do("swipe " + swipe).To(348);
+			Assert.StartsWith("E_Gate", Environment.PreviousBlock.name);
+			Assert.True(swipe == "left" ? Play.Professor.position.x < -2 : Play.Professor.position.x > 2);
+			Assert.Equal(GameState.run3, Tap.gameState);
+		}
 	}
 
 	[Fact]
@@ -116,7 +115,9 @@ public class RunTests
 	{
 		var p = new Play().Run();
 		Assert.Equal(1.4f, Time.timeScale, 3);
-		p.To(50).Do("send professor setPhotonizer", "wait 1");
+		p.To(50).Do("send professor setPhotonizer", "wait 0.5");
+		Assert.Equal(0.4f, Time.timeScale, 3);
+		p.Do("wait 0.5");
 		Assert.Equal(1.8f, Time.timeScale, 3);
 		p.Do("wait 6");
 		Assert.True(Time.timeScale > 1.8f);
@@ -280,8 +281,11 @@ public class RunTests
 		string[] hints = { "SlideInstruct1", "SlideInstruct2", "JumpInstruct1", "JumpInstruct2", "DirectInstruct", "DirectInstruct1", "DirectInstruct2", "GoodJobInstruct", "ReadyInstruct" };
 		var shown = new System.Collections.Generic.List<string>();
 		bool slowed = false;
+		float airBlocksZ = 0;
 		for (int i = 0; i < 60 * 60 && Play.Professor.position.z < 450; i++)
 		{
+			// The air blocks left behind at the start are brought ahead at the AirCollider (z 60).
+			if (airBlocksZ == 0 && Play.Professor.position.z > 70) airBlocksZ = Play.Find("Environment/AirBlocks/AirBlock1(Clone)").transform.position.z;
 			var before = hints.Where(h => Play.Active(Anchor + h)).ToArray();
 			p.Do("wait 0.0167");
 			slowed |= Time.timeScale == 0.4f;
@@ -289,6 +293,7 @@ public class RunTests
 		}
 		Assert.Equal(hints, shown);
 		Assert.True(slowed);
+		Assert.Equal(130, airBlocksZ);
 		Assert.False(Environment.Training);
 		Assert.Equal(501, gameResources.StartDistance);
 		Assert.Equal(GameState.run3, Tap.gameState);

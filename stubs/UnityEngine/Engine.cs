@@ -63,9 +63,25 @@ namespace UnityStandIn
 			try { return new GameObject(name); } finally { prefabNext = false; }
 		}
 
+		/// <summary>AddComponent with its inspector values set before Awake, as a scene's components have them.</summary>
+		public static Component Add(GameObject go, Type type, Action<Component> set)
+		{
+			building++;
+			Component c;
+			try { c = go.AddComponent(type); set(c); }
+			finally { building--; }
+			Awaken(c);
+			return c;
+		}
+
 		internal static void Added(Component c)
 		{
 			if (c is Collider col) colliders.Add(col);
+			Awaken(c);
+		}
+
+		static void Awaken(Component c)
+		{
 			GameObject go = c.gameObject;
 			if (loading || building > 0 || !go.inScene || !go.activeInHierarchy) return;
 			if (go.live) Wake(c);
@@ -530,5 +546,6 @@ namespace UnityStandIn
 		public static void SetTouches(params Touch[] touches) => Input.frameTouches = touches;
 		public static void PressKey(KeyCode key) => Input.keysDown.Add(key);
 		public static void SetAxis(string name, float value) => Input.axes[name] = value;
+		public static void SetGyro(Vector3 rotationRate) { Input.isGyroAvailable = true; Input.gyro.rotationRate = rotationRate; }
 	}
 }

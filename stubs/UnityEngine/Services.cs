@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
 		public static Vector3 acceleration;
 		public static readonly Gyroscope gyro = new Gyroscope();
-		public static bool isGyroAvailable => false;
+		public static bool isGyroAvailable { get; internal set; }
 	}
 
 	public static class Screen
@@ -138,6 +138,12 @@ namespace UnityEngine
 		public static readonly List<string> drawn = new List<string>();
 		public static void Label(Rect position, string text) => drawn.Add("label " + text);
 		public static void DrawTexture(Rect position, Texture image) => drawn.Add("texture " + (image ? image.name : "none") + " alpha " + color.a.ToString("F2", CultureInfo.InvariantCulture));
-		public static bool Button(Rect position, string text) { drawn.Add("button " + text); return false; }
+		/// <summary>Pressed on the frame that a touch inside it ends (GUI y counts from the top of the screen).</summary>
+		public static bool Button(Rect position, string text)
+		{
+			drawn.Add("button " + text);
+			return Array.Exists(Input.frameTouches, t => t.phase == TouchPhase.Ended && t.position.x >= position.x && t.position.x <= position.x + position.width
+				&& Screen.height - t.position.y >= position.y && Screen.height - t.position.y <= position.y + position.height);
+		}
 	}
 }
