@@ -264,7 +264,9 @@ public static class Scenes
 		foreach (string p in new[] { "fog1_effect1", "fog2_effect1", "sand_effect", "snow1_effect1", "snow2_effect1", "star1_effect1", "star2_effect1" })
 			Obj(p, particles, active: false);
 		Func<string, SkinnedMeshRenderer> cloth = n => Add<SkinnedMeshRenderer>(Obj(n, prof));
-		Add<TapControl>(prof, t => { t.jumpSpeed = 20; t.particles = particles.transform; t.QEnemy = qEnemy.transform; });
+		// A missed fork sends him to profWayPoint, always ahead of him, so he runs straight on.
+		WayPoint ahead = Add<WayPoint>(Obj("profWayPoint", prof, z: 10), w => w.nextWayPoint = new Transform[0]);
+		Add<TapControl>(prof, t => { t.jumpSpeed = 20; t.particles = particles.transform; t.QEnemy = qEnemy.transform; t.profWayPoint = ahead.transform; });
 		Add<AnimationController>(prof, a =>
 		{
 			a.Smoke1 = emitter("Smoke").gameObject; a.slideEffect = emitter("SlideEffect").gameObject;
@@ -518,6 +520,12 @@ public static class Scenes
 		WayPoint fork = gate.Find("WayPoint1a").GetComponent<WayPoint>();
 		fork.leftWayPoint = fork.rightWayPoint = null;
 		fork.nextWayPoint = new[] { gate.Find("WayPoint2b"), gate.Find("WayPoint0b") };
+		// Past the fork only the branches have ground, so going straight on is a fall.
+		BoxCollider ground = gate.Find("Block").GetComponent<BoxCollider>();
+		ground.size = new Vector3(12, 1, 42);
+		ground.center = new Vector3(0, -0.5f, 21);
+		foreach (float x in new[] { -3.25f, 3.25f })
+			Box(Obj("Branch", gate.gameObject, x), new Vector3(5.5f, 1, 18), false, -0.5f, 51);
 		return gate;
 	}
 

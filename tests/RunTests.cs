@@ -108,6 +108,11 @@ public class RunTests
 			Assert.True(swipe == "left" ? Play.Professor.position.x < -2 : Play.Professor.position.x > 2);
 			Assert.Equal(GameState.run3, Tap.gameState);
 		}
+		// With no swipe and no electronizer he goes straight on, where the gate has no ground.
+		var missed = new Play().Run().To(50).Do("send professor getElectronizer 100").To(300).Do("wait 3", "send UI Next");
+		Assert.True(missed.Printed("sound start fallSFX"));
+		Assert.True(Play.Active(Anchor + "Death_UI/typeOfDeath/Hole"));
+		Assert.DoesNotContain(missed.Lines, l => l.StartsWith("error:"));
 	}
 
 	[Fact]
