@@ -38,7 +38,6 @@ public virtual void waitTime() {
 		if (Duration <= 0 ) {
 		
 			target.SendMessage("notCoinFunction");
-			target.SendMessage("notCoinFunction");
 			transform.gameObject.active =false;
 			Duration = reset;
 		}		

@@ -18,6 +18,7 @@ public Vector3 MinimizeSize;
 public float MinSize ;
 public int fracJourney =1;
 public Vector3 pos;
+private int trips;
 public GameObject child1;
  public GameObject child2;
 
@@ -33,15 +34,12 @@ public virtual void Update () {
 		float distCovered = (Time.time - startTime) * speed;
 		transform.LookAt(pos);
  		
-		Quaternion rotation = transform.rotation;
+		Vector3 rotation = transform.eulerAngles;
 		rotation.y = 0;
-		transform.rotation = rotation;
+		transform.eulerAngles = rotation;
 		// Lerp goes from the current position, so each frame closes fracJourney * deltaTime of the
 		// remaining gap; at 60 fps and 1 that is about 1.7%.
 		transform.position = Vector3.Lerp(startMarker.position, endMarker.transform.position, fracJourney * Time.deltaTime);
-		// This runs every frame while heading to pos2, so many returnBack coroutines stack up.
-		if(endMarker == pos2)
-			StartCoroutine(returnBack());
 	
 	}
 
@@ -68,6 +66,7 @@ public virtual IEnumerator SetEnemyPos (string pos) {
 			}
 			else{
 				endMarker = pos2;
+				StartCoroutine(returnBack(++trips));
 			}
 		}
 		break;
@@ -78,10 +77,11 @@ public virtual IEnumerator SetEnemyPos (string pos) {
 		}
 	}
 
-public virtual IEnumerator returnBack()  {
+public virtual IEnumerator returnBack(int trip)  {
 		yield return new WaitForSeconds(15);
-		// After 15 seconds the enemy falls back to pos1 unless it has reached the pos3 stage.
-		if(endMarker != pos3)
+		// 15 seconds after the last pos2 request the enemy falls back to pos1, unless it has
+		// reached the pos3 stage.
+		if(endMarker != pos3 && trip == trips)
 		StartCoroutine(SetEnemyPos("pos1"));
 	}
 

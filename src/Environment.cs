@@ -730,7 +730,8 @@ public class Environment: MonoBehaviour{
 	      pooledObject.renderer.enabled = true;
 	   }
 
-	 int step  = 5; 
+	 // One pair of coins for each unit from mid to end, so the divisor counts down to 1.
+	 int step  = Mathf.CeilToInt(posEnd.z - mid.z); 
       
 	 // Coins alternate between the back and front halves, 1 unit apart in z. The divisor step
 	 // shrinks after each pair, so the drop per coin grows and the arc steepens toward its ends.

@@ -18,12 +18,15 @@ public class ProfAnimation : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// currentAnim plays every frame. Axis input then overrides it, with vertical taking priority
-	/// over horizontal: up gives Run1, down gives Run2, right gives Jump1, left gives Jump2.
+	/// currentAnim plays while there is no axis input. Axis input plays instead, with vertical taking
+	/// priority over horizontal: up gives Run1, down gives Run2, right gives Jump1, left gives Jump2.
 	/// </summary>
 	public virtual void Update()
 	{
-		animationTarget.Play(currentAnim);
+		if (Input.GetAxis("Vertical") == 0 && Input.GetAxis("Horizontal") == 0)
+		{
+			animationTarget.Play(currentAnim);
+		}
 		if (!(Input.GetAxis("Vertical") > 0))
 		{
 			if (!(Input.GetAxis("Vertical") < 0))

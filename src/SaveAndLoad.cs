@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Values that must last between runs: the day of the month of the last rewarded share, the day the
-/// free-atoms ad was last shown, and the atoms added by rewards. Kept in PlayerPrefs.
+/// Values that must last between runs: the day of the last rewarded share, the day the free-atoms
+/// ad was last shown, and the atoms added by rewards. Kept in PlayerPrefs.
 /// </summary>
 public class SaveAndLoad
 {

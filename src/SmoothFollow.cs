@@ -38,13 +38,14 @@ public class SmoothFollow : MonoBehaviour {
 		
 		Debug.Log("repsotion");
 		
+		// target1, since target is null while a switchTarget transit runs.
 		Vector3 position = transform.position;
-		position.z = target.position.z - distance;
+		position.z = target1.position.z - distance;
 		transform.position = position;
 		
 		// The target's root must carry a TapControl. resetCond snaps x to 0 once and is then
 		// cleared.
-		TapControl TapControlScript = (TapControl)target.root.GetComponent("TapControl") ;
+		TapControl TapControlScript = (TapControl)target1.root.GetComponent("TapControl") ;
 		if(TapControlScript.resetCond ){
 			Vector3 resetPosition = transform.position;
 			resetPosition.x = 0;

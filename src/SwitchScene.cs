@@ -205,13 +205,8 @@ public class SwitchScene : MonoBehaviour {
 		
 		
 		
-		// Takes the day of the month from the short date string, assuming it splits on '/' with
-		// the day in the second field (month/day/year). A culture with '-' or '.' separators or
-		// day-first order makes the split yield one field or the wrong one, so int.Parse or
-		// date[1] can throw. Only the day is kept, so the same day number in a later month counts
-		// as "today".
-		string[] date = DateTime.Today.ToString("d").Split("/"[0]);
-		int day = int.Parse(date[1]);
+		// Today as a count of days, the same in every culture and month.
+		int day = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
 		Debug.Log("today is : "+day);
 		// The 3000 reward is granted only when the stored day differs from today; the day is saved
 		// before the atoms are added, so a second share on the same day lands in the else branch
@@ -352,8 +347,8 @@ public class SwitchScene : MonoBehaviour {
 		// start mid-animation.
 		if(!Capsule.isPlaying)
 		{
-		// Every panel opener sets CurrentCenter to MainMenu; BackToMenu, CallPlay and AnimateUpUI
-		// play animations on it, and those with no null check throw if no panel was opened first.
+		// Every panel opener sets CurrentCenter to MainMenu; BackToMenu and AnimateUpUI play
+		// animations on it, and BackToMenu, with no null check, throws if no panel was opened first.
 		SendMessage("disableGear");
 		CurrentCenter = MainMenu;
 		
@@ -371,10 +366,9 @@ public class SwitchScene : MonoBehaviour {
 			currentPanel= this.Achievements;
 		
 		
-		// Same day-of-month rule as doneSharing: before today's share the reward button is shown,
-		// after it the plain share button.
-		string[] date = DateTime.Today.ToString("d").Split("/"[0]);
-		int day = int.Parse(date[1]);
+		// Same day rule as doneSharing: before today's share the reward button is shown, after it
+		// the plain share button.
+		int day = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
 		
 		if(day !=  SaveAndLoad.GetInstance().getToday()){
 			FBAtoms();
@@ -495,11 +489,10 @@ public class SwitchScene : MonoBehaviour {
 		currentPanel.SetActiveRecursively(false);
 		Coin.SetActiveRecursively(true);
 		
-		string[] date = DateTime.Today.ToString("d").Split("/"[0]);
-		int day = int.Parse(date[1]);
+		int day = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
 		
-		// The ad offer is shown only when ads have reported ready and no ad was marked shown on
-		// today's day number; DoneShowAds stores that day.
+		// The ad offer is shown only when ads have reported ready and no ad was marked shown
+		// today; DoneShowAds stores that day.
 		if(day !=  SaveAndLoad.GetInstance().getShowAdsDate() && isReadyAds){
 			Coin.SendMessage("AdsIsReady",true);
 		}else{
@@ -513,16 +506,16 @@ public class SwitchScene : MonoBehaviour {
 	
 	public void DoneShowAds(){
 		Debug.Log("done showing ads");
-		string[] date = DateTime.Today.ToString("d").Split("/"[0]);
-		int day = int.Parse(date[1]);
+		int day = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
 		SaveAndLoad.GetInstance().DoneShowAdsDate(day);
 		
 		
 	}
 	
+	// Before any panel was opened CurrentCenter is null, and the main menu slides down instead.
 	public void CallPlay(){
 		Audio.SendMessage("Play","buttonSFX");
-		CurrentCenter.animation.Play("Down_UI");
+		(CurrentCenter ? CurrentCenter : MainMenu).animation.Play("Down_UI");
 		
 	}
 	
@@ -534,16 +527,16 @@ public class SwitchScene : MonoBehaviour {
 	
 	public void CallPlay2(){
 		Audio.SendMessage("Play","buttonSFX");
-		CurrentCenter.animation.Play("Down_UI");
+		(CurrentCenter ? CurrentCenter : MainMenu).animation.Play("Down_UI");
 	}
 	
 	public void CallPlay3(){
 		Audio.SendMessage("Play","buttonSFX");
-		CurrentCenter.animation.Play("Down_UI");
+		(CurrentCenter ? CurrentCenter : MainMenu).animation.Play("Down_UI");
 	}
 	public void CallPlay4(){
 		Audio.SendMessage("Play","buttonSFX");
-		CurrentCenter.animation.Play("Down_UI");
+		(CurrentCenter ? CurrentCenter : MainMenu).animation.Play("Down_UI");
 	}
 	
 	public void CallFacebookSharing(){

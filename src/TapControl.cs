@@ -179,6 +179,8 @@ public class TapControl : MonoBehaviour {
 	private float ExpY;
 	 
 	private bool gameOverCond = false;
+	// Set while a Dead coroutine waits, so only one runs at a time.
+	private bool deadCond = false;
 	 
 	private GameObject readFile;
 	public bool NotDie;
@@ -278,7 +280,7 @@ public class TapControl : MonoBehaviour {
 			halfHeight = Screen.height / 2;
 			
 			leftScreen = Screen.width / 3;
-			rightScreen = halfWidth + leftScreen;
+			rightScreen = leftScreen * 2;
 		}
 		
 	 }
@@ -986,7 +988,7 @@ public class TapControl : MonoBehaviour {
 					}
 			}
 		if(preTouch)
-		if(t.phase == TouchPhase.Moved){
+		if(touchMove.phase == TouchPhase.Moved){
 			Vector2 fp = fingerDownPosition;
 			Vector2 cp = touchMove.position;
 			
@@ -1034,7 +1036,7 @@ CharacterControl();
 	}else if(gameState == GameState.start){
 	
 		SendMessage("AnimateIdle");
-	}else if(gameState == GameState.gameOver){
+	}else if(gameState == GameState.gameOver && !deadCond){
 		if(testPlay) StartCoroutine(resetPlayer());
 		else if(NotDie) StartCoroutine(Dead(true));
 		else StartCoroutine(Dead(false));
@@ -1317,8 +1319,9 @@ CharacterControl();
 				uiScript.showMeters(uiScript.Meter);
 		
 		// The timer is only refilled when the new speed stays at or under 3. Once the scale is
-		// clamped to 3, the "< 3" guard stops any further increases.
-		if (intervalSpeed <= 0 && Time.timeScale < 3)
+		// clamped to 3, the "< 3" guard stops any further increases. During a 0.4 slow-down the
+		// speed-up waits, so it is not added to the slow speed.
+		if (intervalSpeed <= 0 && Time.timeScale < 3 && Time.timeScale != 0.4f)
  		{
  		
 		 		
@@ -1458,7 +1461,7 @@ CharacterControl();
 	/// </summary>
 	public IEnumerator Dead(bool reAtomize){
 
-	
+			deadCond = true;
 			Vector3 movement = Vector3.zero;
 			movement += Physics.gravity;
 			movement *= Time.deltaTime;
@@ -1467,6 +1470,7 @@ CharacterControl();
 			yield return new WaitForSeconds(1);
 			
 			uiScript.mission(stateOfDead, reAtomize);
+			deadCond = false;
 	}
 	
 	

@@ -111,13 +111,13 @@ public class TrainPlayer : MonoBehaviour
 
     /// <summary>
     /// Waits 0.15 s of scaled time, then runs at 0.4 speed for 1 s of scaled time, which is about
-    /// 2.5 s of real time. Overlapping calls can store 0.4 as TempSpeed, so the normal speed would
-    /// not come back.
+    /// 2.5 s of real time. A call that starts while another is slowed keeps the normal speed it
+    /// stored.
     /// </summary>
     public virtual IEnumerator delay()
     {
         yield return new WaitForSeconds(0.15f);
-        TempSpeed = Time.timeScale;
+        if (Time.timeScale != .4f) TempSpeed = Time.timeScale;
         Time.timeScale = .4f;
         // SendMessage reaches every component on this GameObject that has pauseSteps and
         // resumeSteps. Each call throws if no receiver exists.

@@ -499,6 +499,8 @@ public class UIScript : MonoBehaviour
 				if (playGame)
 				{
 					playGame = false;
+					// Going on with the run ends the ads panel's wait for its death screen.
+					adsGameCond = false;
 					countDown.active = true;
 					Debug.Log("count down");
 					pauseButton.FindChild("play").active = true;

@@ -13,7 +13,7 @@ public class readFile : MonoBehaviour
 	{
 		// Persists across scenes so the loaded Data stays available to UIStats.
 		DontDestroyOnLoad(this.transform.gameObject);
-		fileName = Application.dataPath + "/" +"MyFile"; 
+		fileName = Application.persistentDataPath + "/" +"MyFile"; 
 		// Freshly allocated so every value is 0 when the file is absent.
 		Data = new int[6];
 		ReadFile(fileName);
@@ -32,7 +32,7 @@ public class readFile : MonoBehaviour
 		{
 			
 		Debug.Log("enter here");
-		StreamReader RFile = File.OpenText(file);
+		using (StreamReader RFile = File.OpenText(file))
 		
 			// One integer per line, with line n stored in Data[n], matching writeFile's order:
 			// score, distance, atoms, plays, total distance, total atoms.

@@ -1,4 +1,5 @@
 // Jobs 1-10, 24 and 25 of JOBS.md: the splash and the menu.
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -107,7 +108,10 @@ public class MenuTests
 	[Fact]
 	public void FirstShareOfTheDayGives3000AtomsOnceEvenAfterARestart()
 	{
-		var p = new Play().Menu().Do("send Menu CallAchievements");
+		var p = new Play().Menu();
+		// A culture whose dates put the day first, with dots.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		p.Do("send Menu CallAchievements");
 		Assert.True(Play.Active(Panels + "Achievements/ShareFBAtoms"));
 		p.Do("send Menu CallFacebookSharing", "wait 0.1");
 		Assert.True(p.Printed("label Message: Congratulations"));
@@ -126,7 +130,9 @@ public class MenuTests
 	[Fact]
 	public void FreeAtomsAdIsOfferedWhenReadyAndNotAgainThatDay()
 	{
-		var p = new Play().Menu().Do("send Menu CallShop", "send Menu disableCoinUI", "wait 0.3");
+		var p = new Play().Menu();
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		p.Do("send Menu CallShop", "send Menu disableCoinUI", "wait 0.3");
 		Assert.False(Play.Active(Panels + "Coin/FreeAtoms"));
 		p.Do("post AdsIsReady", "send Menu GoToCoin");
 		Assert.True(Play.Active(Panels + "Coin/FreeAtoms"));
@@ -142,12 +148,17 @@ public class MenuTests
 		File.WriteAllLines(Path.Combine(folder, "MyFile"), new[] { "48050", "475", "10", "1", "475", "10" });
 		new Play(folder).Menu().Do("send Menu CallStats", "wait 0.1");
 		Assert.Equal("[000000]Score : 48050\nDistance : 475\nAtomic Molecules : 10", Play.Get<UILabel>(Panels + "Stats/Content/Inner/StatsPanel/Label").text);
+		// The file is closed once it is read.
+		using (File.Open(Path.Combine(folder, "MyFile"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 	}
 
 	[Fact]
 	public void ChoosingWorldAndCharacterLoadsTheRunThroughTheBarOrGoesBack()
 	{
-		var p = new Play().Menu().Do("send Menu CallPlay1", "send Menu loadWorld3", "send Menu GoBackToMenu", "send Menu LoadLevel");
+		// Play before any panel was opened slides the main menu down.
+		var p = new Play().Menu().Do("send Menu CallPlay");
+		Assert.True(Play.Get<Animation>(UI + "MainMenu").IsPlaying("Down_UI"));
+		p.Do("send Menu CallPlay1", "send Menu loadWorld3", "send Menu GoBackToMenu", "send Menu LoadLevel");
 		Assert.True(Play.Active(UI + "NewMainMenu"));
 		Assert.False(Play.Active(UI + "Loading"));
 		p.Do("send Menu CallPlay1", "send Menu loadWorld2", "send Menu loadCharacter2");

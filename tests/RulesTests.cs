@@ -72,9 +72,12 @@ public class RulesTests
 		Assert.Equal(0, Play.Get<LODSystemPreview>("particles").selectedPos.length);
 
 		p.Do("add particles ProfessorFollow target=professor", "add professor/Professor1_Skeleton ProfAnimation animationTarget=professor/Professor1_Skeleton currentAnim=Run1");
+		// With the run's own controller off, the clip of the held axis plays on from its start.
+		Play.Get<AnimationController>("professor").enabled = false;
 		p.Do("axis Horizontal 1", "wait 0.1");
 		Assert.Equal(Professor.position.z - 10, Play.Find("particles").transform.position.z, 3);
 		Assert.True(Play.Get<Animation>("professor/Professor1_Skeleton").IsPlaying("Jump1"));
+		Assert.True(Play.Get<Animation>("professor/Professor1_Skeleton")["Jump1"].time > 0.05f);
 		p.Do("add particles Lerp", "wait 0.5");
 		Environment.TargetBlock.GetComponent<Block>().Direct(1, 0);
 		Assert.Equal(new[] { 1, 0 }, new[] { Block.directX, Block.directZ });

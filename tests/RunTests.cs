@@ -50,6 +50,15 @@ public class RunTests
 		Assert.Equal(distances.OrderByDescending(d => d), distances);
 		Assert.True(distances.Last() < 5 && p.Printed("sound stop monsterSFX"));
 		Assert.False(Play.Active("Monster"));
+
+		// An arc longer than ten units still has a height between its ends and its top for every coin.
+		Transform start = new GameObject("start").transform, end = new GameObject("end").transform;
+		start.position = new Vector3(0, 0, 1000);
+		end.position = new Vector3(0, 0, 1020);
+		Env.generateCurveCoins(start, end);
+		float[] heights = Engine.FindAll<CoinFollow>().Where(c => c.gameObject.active && c.transform.position.z >= 1000).Select(c => c.transform.position.y).ToArray();
+		Assert.True(heights.Length > 10);
+		Assert.All(heights, y => Assert.InRange(y, 2, 5));
 	}
 
 	[Fact]
@@ -187,6 +196,13 @@ public class RunTests
 		Assert.True(p.Printed("sound start fallSFX"));
 		Assert.Equal(GameState.gameOver, Tap.gameState);
 		Assert.Equal(StatOfDead.cliff, Tap.stateOfDead);
+
+		// The enemy falls back 15 s after the last trap, not after an earlier one.
+		p = new Play().Run().Do("key Escape", "send professor/QEnemy SetEnemyPos pos2", "wait 5", "send professor/QEnemy SetEnemyPos pos1",
+			"wait 1", "send professor/QEnemy SetEnemyPos pos2", "wait 9");
+		Assert.Equal("pos2", Play.Get<EnemyAI>("professor/QEnemy").endMarker.name);
+		p.Do("wait 3");
+		Assert.Equal("pos1", Play.Get<EnemyAI>("professor/QEnemy").endMarker.name);
 	}
 
 	[Fact]
@@ -229,6 +245,17 @@ public class RunTests
 		p.Do("send UI ReAtomizerBTN", "send professor ReAtomize", "wait 2");
 		Assert.False(gameResources.reAtomizer);
 		Assert.Equal(GameState.run3, Tap.gameState);
+		// Back in the run, a declined restart prompt leads to the pause menu, not the death screen.
+		p.Do("wait 6", "key Escape", "wait 1", "send UI NewGamePopUp", "wait 2", "send UI DownFromNo", "wait 2");
+		Assert.True(Play.Active(Anchor + "GameMenu"));
+		Assert.False(Play.Active(Anchor + "Death_UI"));
+
+		// The ad taken as soon as it is offered closes its panel and counts down.
+		p = new Play().Run().Do("post AdsIsReady");
+		for (int i = 0; i < 1200 && !Play.Active(Anchor + "WatchAds/WatchVideo"); i++) p.Do("wait 0.0167");
+		p.Do("wait 0.05", "send UI WatchVideo", "wait 3");
+		Assert.True(p.Printed("label CountDown: 1"));
+		Assert.False(Play.Active(Anchor + "WatchAds"));
 	}
 
 	[Fact]
@@ -256,6 +283,13 @@ public class RunTests
 		Assert.Equal(0, Time.timeScale);
 		p.Do("pause off");
 		Assert.Equal(1.4f, Time.timeScale, 3);
+
+		// Paused and resumed while the camera flies to the gate's view.
+		p = new Play().Run().To(50).Do("send professor getElectronizer 330");
+		for (int i = 0; i < 1200 && Tap.gameState != GameState.noControl; i++) p.Do("wait 0.0167");
+		p.Do("key Escape", "wait 1", "send UI Resume", "wait 4");
+		Assert.True(p.Printed("log: repsotion"));
+		Assert.DoesNotContain(p.Lines, l => l.StartsWith("error:"));
 	}
 
 	[Fact]

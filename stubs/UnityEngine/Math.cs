@@ -169,6 +169,7 @@ namespace UnityEngine
 		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 		public static float Floor(float f) => (float)Math.Floor(f);
+		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Repeat(float t, float length) => t - Floor(t / length) * length;

@@ -64,7 +64,7 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static bool isEditor => false;
-		public static string dataPath { get { Directory.CreateDirectory(Engine.DataPath); return Engine.DataPath; } }
+		public static string persistentDataPath { get { Directory.CreateDirectory(Engine.DataPath); return Engine.DataPath; } }
 		public static void Quit() { Engine.Print("quit"); Engine.QuitRequested = true; }
 		public static void LoadLevel(int index) => Engine.RequestLoad(index);
 		public static void LoadLevel(string name) => Engine.RequestLoad(Engine.SceneIndex(name));
