@@ -38,7 +38,7 @@ public class SmoothFollow : MonoBehaviour {
 		
 		Debug.Log("repsotion");
 		
-		// target1, since target is null while a switchTarget transit runs.
+		// Reads target1, since target is null while a switchTarget transit runs.
 		Vector3 position = transform.position;
 		position.z = target1.position.z - distance;
 		transform.position = position;
