@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Chooses and crossfades the runner's clips each frame from grounded state and the slide flag, and

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [RequireComponent(typeof(AnimationController))]
 public class AnimationDebug : MonoBehaviour {
@@ -11,9 +9,7 @@ public class AnimationDebug : MonoBehaviour {
 	/// Editor-only overlay; in a player build the component destroys itself at start.
 	/// </summary>
 	public virtual void Start (){
-	#pragma warning disable 219
-		character = (CharacterController)(GetComponent(typeof(CharacterController)));
-	#pragma warning restore 219
+		character = (CharacterController)GetComponent(typeof(CharacterController));
 		animationController = (AnimationController)GetComponent(typeof(AnimationController));
 		
 		// Only in editor.
@@ -22,38 +18,23 @@ public class AnimationDebug : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI (){
-	#pragma warning disable 219
-		GUI.skin.font = (Font)null;
-	#pragma warning restore 219
+		GUI.skin.font = null;
 		float animationWeight = 0;
 		AnimationState animationState = null;
-		System.Collections.IEnumerator enumerator1;
 		// Picks the clip with the highest blend weight, keeping the earlier one on ties. If none
 		// has weight, animationState stays null and nothing is drawn.
-		try {
-			enumerator1 = UnityRuntimeServices.GetEnumerator(animationController.animationTarget);
-			while (enumerator1.MoveNext()) {
-				AnimationState state2;
-				object consume2;
-				consume2 = enumerator1.Current;
-				if (!(consume2 is AnimationState))
-					consume2 = RuntimeServices.Coerce(consume2, typeof(AnimationState));
-				state2 = (AnimationState) consume2;
-				if (state2.weight > animationWeight) {
-					animationWeight = state2.weight;
-					UnityRuntimeServices.Update(enumerator1, state2);
-					animationState = state2;
-					UnityRuntimeServices.Update(enumerator1, state2);
-				}
+		foreach (AnimationState state in animationController.animationTarget) {
+			if (state.weight > animationWeight) {
+				animationWeight = state.weight;
+				animationState = state;
 			}
-		} finally {
 		}
 		Vector3 characterVelocity = character.velocity;
-		Vector3 velocity2 = characterVelocity;
+		Vector3 horizontalVelocity = characterVelocity;
 		// Speed leaves out vertical velocity, so jumps and falls don't raise it.
-		velocity2.y = 0;
+		horizontalVelocity.y = 0;
 		
-		float speed = (velocity2.magnitude);
+		float speed = horizontalVelocity.magnitude;
 		if (animationState)	{
 			GUI.Label(new Rect(10, 70, 400, 60), string.Format(@"Vel: {5}  Speed: {0:0.000}
 Animation: {1}

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public class ArmsAnimation : MonoBehaviour {
@@ -27,7 +26,7 @@ public class ArmsAnimation : MonoBehaviour {
 		for (int i=0; i<animationTarget.Length; i++)
 		{
 			// Clip names count from 1: element 0 plays Arm1_Anim2 and element 1 plays Arm2_Anim2.
-			animationTarget[i].Play(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Arm",i+1)  ,"_Anim2"    )   );
+			animationTarget[i].Play("Arm" + (i+1) + "_Anim2");
 		}
 	}
 	
@@ -36,7 +35,7 @@ public class ArmsAnimation : MonoBehaviour {
 		Gear.Play("Gear1");
 		for (int i=0; i<animationTarget.Length; i++)
 		{
-			animationTarget[i].Play(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Arm",i+1)   ,"_Anim1"   ));
+			animationTarget[i].Play("Arm" + (i+1) + "_Anim1");
 		}
 	}
 

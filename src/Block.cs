@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 public class Block : MonoBehaviour {
@@ -41,7 +40,7 @@ public class Block : MonoBehaviour {
 		{
 			// Moves an existing scene object rather than spawning one, so Trap0 to Trap2 must
 			// exist.
-			GameObject.Find(RuntimeServices.op_Addition("Trap",BlockType)).transform.position = Trap.position;
+			GameObject.Find("Trap" + BlockType).transform.position = Trap.position;
 			BlockType++;
 			if (BlockType==3)
 				BlockType=0;

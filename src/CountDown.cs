@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 public class CountDown : MonoBehaviour {
 	private Transform UI;
@@ -35,7 +34,7 @@ public class CountDown : MonoBehaviour {
 		
 		// The root receives ResumeGame when the count ends.
 		UI=transform.root;
-		SendMessage("writeTxtDefault",RuntimeServices.op_Addition(num  , string.Empty   ));
+		SendMessage("writeTxtDefault",num + string.Empty);
 	}
 	
 	public virtual void FixedUpdate ()
@@ -50,13 +49,13 @@ public class CountDown : MonoBehaviour {
 			{
 				UI.SendMessage("ResumeGame");
 				num=3;
-				SendMessage("writeTxtDefault",RuntimeServices.op_Addition(num  ,string.Empty  ));
+				SendMessage("writeTxtDefault",num + string.Empty);
 				transform.active=false;
 			}
 			else
 			{
 				num--;
-				SendMessage("writeTxtDefault",RuntimeServices.op_Addition(num  ,string.Empty  ));
+				SendMessage("writeTxtDefault",num + string.Empty);
 			}
 			
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// The current mission. Each goal list is passed by the saved best result it is measured on, so the
@@ -30,7 +29,7 @@ public class Mission : MonoBehaviour {
 	/// </summary>
 	private int passed(UnityScript.Lang.Array goals, int best){
 		int i = 0;
-		while (i < goals.length && best > RuntimeServices.UnboxInt32(goals[i]))
+		while (i < goals.length && best > (int)goals[i])
 			i++;
 		return i;
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Handles pickups, hazards and timed power-ups for the running character. NotFallCond and

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ArabicSupport;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityScript.Lang;
 /// <summary>
 /// In-game HUD and panel controller: tracks distance, pickups and play time, slides pause, restart,
@@ -783,7 +781,7 @@ public class UIScript : MonoBehaviour
 		condMission = false;
 		for (i = gameResources.meterIndex; i < gameResources.meterArray.length; i++)
 		{
-			num = RuntimeServices.UnboxInt32(gameResources.meterArray[i]);
+			num = (int)gameResources.meterArray[i];
 			if (Meter > num)
 			{
 				AchieveString = AchieveString + ("Ran " + num + "\n");
@@ -791,7 +789,7 @@ public class UIScript : MonoBehaviour
 		}
 		for (i = gameResources.atomIndex; i < gameResources.atomArray.length; i++)
 		{
-			num = RuntimeServices.UnboxInt32(gameResources.atomArray[i]);
+			num = (int)gameResources.atomArray[i];
 			if (Atomic_Molecules > num)
 			{
 				AchieveString = AchieveString + ("PickedUp " + num + "\n");
@@ -802,7 +800,7 @@ public class UIScript : MonoBehaviour
 		points = Meter * 100 + Atomic_Molecules * 10 + timeIncrease * 10f;
 		for (i = gameResources.pointIndex; i < gameResources.pointArray.length; i++)
 		{
-			num = RuntimeServices.UnboxInt32(gameResources.pointArray[i]);
+			num = (int)gameResources.pointArray[i];
 			if (points > (float)num)
 			{
 				AchieveString = AchieveString + ("Earned " + num + "\n");

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ArabicSupport;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Splash sequence: fade in, logo, fade out, then the main menu.
 /// </summary>

@@ -1,22 +1,13 @@
-// Small working replacement for the UnityScript runtime: its dynamic Array and the enumerator
-// helpers that converted foreach loops call.
+// Small working replacement for the UnityScript runtime's dynamic Array.
 using System.Collections;
 
 namespace UnityScript.Lang
 {
-	public class Array : IEnumerable
+	public class Array
 	{
 		readonly ArrayList items;
 		public Array(params object[] items) { this.items = new ArrayList(items); }
 		public int length => items.Count;
-		public object this[int index] { get => items[index]; set => items[index] = value; }
-		public IEnumerator GetEnumerator() => items.GetEnumerator();
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object obj) => ((IEnumerable)obj).GetEnumerator();
-		/// <summary>Writes a changed loop value back for value types; the callers' values are references, already shared.</summary>
-		public static void Update(IEnumerator e, object newValue) { }
+		public object this[int index] => items[index];
 	}
 }
