@@ -94,7 +94,7 @@ public class AnimationController : MonoBehaviour {
 		
 		// Needs a scene object named AudioController; all sound here goes through it by
 		// SendMessage.
-		Audio = (GameObject)GameObject.Find("AudioController");
+		Audio = GameObject.Find("AudioController");
 		runSFX = mainRunSFX;
 		// Both step sounds start at normal pitch, since either ground type may come first.
 		Audio.SendMessage("resetPitchShifts",mainRunSFX);
@@ -193,7 +193,7 @@ public class AnimationController : MonoBehaviour {
             prof.gameObject.SetActiveRecursively(true);
             prof.FindChild("ProfesorBone_01").gameObject.SetActiveRecursively(false);
         }
-        animationTarget = (Animation)prof.animation;
+        animationTarget = prof.animation;
 	}
 	
 	public virtual void OnEndGame (){
@@ -408,7 +408,7 @@ public class AnimationController : MonoBehaviour {
 
     public virtual void AnimateRun()
     {
-        ((GameObject)(animationTarget.gameObject)).transform.localScale = new Vector3(1, 1, 1);
+        animationTarget.gameObject.transform.localScale = new Vector3(1, 1, 1);
         currentAnimAudio = runSFX;
         Audio.SendMessage("Play", currentAnimAudio);
         animationTarget.CrossFade(Run);

@@ -55,20 +55,19 @@ public class Player : MonoBehaviour
 		Audio = GameObject.Find("AudioController");
 		if (!Environment_Script)
 		{
-			Environment_Script = (Environment)UnityEngine.Object.FindObjectOfType(typeof(Environment));
+			Environment_Script = (Environment)FindObjectOfType(typeof(Environment));
 		}
-		player = (Transform)((Component)this).transform;
-		characterControl = (TapControl)((Component)player).GetComponent("TapControl");
-		((Renderer)profCloth1).material = materials[0];
-		((Renderer)profCloth2).material = materials[0];
-		Camera camara = (Camera)Camera.mainCamera;
-		cameraFollow = (SmoothFollow)((Component)camara).GetComponent("SmoothFollow");
+		player = transform;
+		characterControl = (TapControl)player.GetComponent("TapControl");
+		profCloth1.material = materials[0];
+		profCloth2.material = materials[0];
+		cameraFollow = (SmoothFollow)Camera.mainCamera.GetComponent("SmoothFollow");
 	}
 	
 	public virtual void setProfCloth(int m)
 	{
-		((Renderer)profCloth1).material = materials[m];
-		((Renderer)profCloth2).material = materials[m];
+		profCloth1.material = materials[m];
+		profCloth2.material = materials[m];
 	}
 	
 	/// <summary>
@@ -84,7 +83,7 @@ public class Player : MonoBehaviour
 			Environment_Script.generatePowerUpAvoidObstacle();
 			// The no-fall boost ends only after the character passes TargetPos on z. The obstacle
 			// timer is also ticked here, so both boosts can wind down together.
-			if (((Component)this).transform.position.z > (float)TargetPos)
+			if (transform.position.z > TargetPos)
 			{
 				StartCoroutine(notFallFunction());
 				StartCoroutine(avoidObstacleFunc());
@@ -122,48 +121,48 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.CompareTag("Coin"))
+		if (other.gameObject.CompareTag("Coin"))
 		{
 			Audio.SendMessage("playCoin");
-			((ParticleSystem)CoinSystem).Play();
+			CoinSystem.Play();
 			if (!NotFallCond)
 			{
 				coinParticle.Emit();
 			}
 			// A coin is only counted while its renderer is visible, so a hidden coin plays effects
 			// but adds nothing.
-			if (((Component)other).renderer.enabled)
+			if (other.renderer.enabled)
 			{
-				((Component)this).SendMessage("increaseMolecules");
-				((Component)other).gameObject.active = false;
+				SendMessage("increaseMolecules");
+				other.gameObject.active = false;
 			}
 			yield return new WaitForSeconds(0.4f);
 			Audio.SendMessage("Stop", "atomicSFX");
 		}
 		else
 		{
-			if (((Component)other).gameObject.CompareTag("PowerUpCoin"))
+			if (other.gameObject.CompareTag("PowerUpCoin"))
 			{
 				Audio.SendMessage("Play", "powerupSFX");
-				((Component)collideCoin).active = true;
+				collideCoin.active = true;
 				currentCloth = 3;
 				setProfCloth(currentCloth);
 				StartCoroutine(Environment_Script.setPower_Up(false));
-				((Component)other).active = false;
+				other.active = false;
 				spark.Emit();
 			}
 			else
 			{
-				if (((Component)other).gameObject.CompareTag("PowerUpNotFall"))
+				if (other.gameObject.CompareTag("PowerUpNotFall"))
 				{
-					((Component)other).active = false;
+					other.active = false;
 					// The pickup passes gameResources.NotFall_Time as a distance in z units, not
 					// seconds, because getElectronizer adds it to the position.
 					getElectronizer(gameResources.NotFall_Time);
 				}
 				else
 				{
-					if (((Component)other).gameObject.CompareTag("PowerUpObstacle"))
+					if (other.gameObject.CompareTag("PowerUpObstacle"))
 					{
 						Audio.SendMessage("Play", "powerupSFX");
 						NotCollideCond = true;
@@ -172,36 +171,36 @@ public class Player : MonoBehaviour
 						currentCloth = 1;
 						setProfCloth(currentCloth);
 						StartCoroutine(Environment_Script.setPower_Up(false));
-						((Component)this).SendMessage("hasPowerUp", true);
-						((Component)((Transform)((Component)this).transform.FindChild("QEnemy"))).SendMessage("SetEnemyPos", "pos1");
-						((Component)other).active = false;
+						SendMessage("hasPowerUp", true);
+						transform.FindChild("QEnemy").SendMessage("SetEnemyPos", "pos1");
+						other.active = false;
 						spark.Emit();
 					}
 				}
 			}
 		}
-		if (((Component)other).gameObject.CompareTag("Turn"))
+		if (other.gameObject.CompareTag("Turn"))
 		{
 			Environment_Script.generateNextBlock();
 			TapControl.blockNum++;
-			((Component)other).active = false;
+			other.active = false;
 		}
 		else
 		{
-			if (((Component)other).gameObject.CompareTag("takeDirect"))
+			if (other.gameObject.CompareTag("takeDirect"))
 			{
-				((Component)this).SendMessage("resetTurnDirect");
+				SendMessage("resetTurnDirect");
 			}
 		}
 		// The character has no control for 4 seconds while the camera looks from below. After
 		// that, any active no-fall target is pushed 50 units further so the boost is not spent
 		// inside the gate.
-		if (((Component)other).gameObject.CompareTag("GateStart"))
+		if (other.gameObject.CompareTag("GateStart"))
 		{
 			cameraFollow.height = -3;
 			cameraFollow.switchTarget();
 			characterControl.gameState = GameState.noControl;
-			((Component)((Transform)((Component)this).transform.FindChild("QEnemy"))).SendMessage("SetEnemyPos", "pos1");
+			transform.FindChild("QEnemy").SendMessage("SetEnemyPos", "pos1");
 			yield return new WaitForSeconds(4);
 			cameraFollow.height = 6;
 			CheckElectronPower();
@@ -209,33 +208,33 @@ public class Player : MonoBehaviour
 			cameraFollow.switchTarget();
 			Environment_Script.newScenario();
 		}
-		if (((Component)other).gameObject.CompareTag("Obstacle") || ((Component)other).gameObject.CompareTag("ObstacleRock") || ((Component)other).gameObject.CompareTag("BLACKMATTER"))
+		if (other.gameObject.CompareTag("Obstacle") || other.gameObject.CompareTag("ObstacleRock") || other.gameObject.CompareTag("BLACKMATTER"))
 		{
 			// Both shields must be off for a hit to end the run. BLACKMATTER sets a different
 			// death state and leaves the enemy where it is.
 			if (!NotFallCond && !NotCollideCond)
 			{
 				cameraFollow.Shake();
-				((Component)((Transform)((Component)this).transform)).SendMessage("AnimateDead");
-				((Component)this).SendMessage("pauseSteps");
+				transform.SendMessage("AnimateDead");
+				SendMessage("pauseSteps");
 				Handheld.Vibrate();
-				if (((Component)other).gameObject.CompareTag("Obstacle"))
+				if (other.gameObject.CompareTag("Obstacle"))
 				{
 					Audio.SendMessage("Play", "hitWoodSFX");
 					characterControl.stateOfDead = StatOfDead.obstacle;
-					((Component)((Transform)((Component)this).transform.FindChild("QEnemy"))).SendMessage("SetEnemyPos", "pos1");
+					transform.FindChild("QEnemy").SendMessage("SetEnemyPos", "pos1");
 				}
 				else
 				{
-					if (((Component)other).gameObject.CompareTag("ObstacleRock"))
+					if (other.gameObject.CompareTag("ObstacleRock"))
 					{
 						Audio.SendMessage("Play", "hitRockSFX");
 						characterControl.stateOfDead = StatOfDead.obstacle;
-						((Component)((Transform)((Component)this).transform.FindChild("QEnemy"))).SendMessage("SetEnemyPos", "pos1");
+						transform.FindChild("QEnemy").SendMessage("SetEnemyPos", "pos1");
 					}
 					else
 					{
-						if (((Component)other).gameObject.CompareTag("BLACKMATTER"))
+						if (other.gameObject.CompareTag("BLACKMATTER"))
 						{
 							Audio.SendMessage("Play", "BlackMatterSFX");
 							characterControl.stateOfDead = StatOfDead.nothing;
@@ -248,19 +247,19 @@ public class Player : MonoBehaviour
 		}
 		else
 		{
-			if (((Component)other).gameObject.CompareTag("Trap"))
+			if (other.gameObject.CompareTag("Trap"))
 			{
 				if (!NotFallCond && !NotCollideCond)
 				{
 					Audio.SendMessage("Play", "hitProfSFX");
 					Audio.SendMessage("Play", "recuperationSFX");
 					blood.Play();
-					((Component)((Transform)((Component)this).transform.FindChild("QEnemy"))).SendMessage("SetEnemyPos", "pos2");
+					transform.FindChild("QEnemy").SendMessage("SetEnemyPos", "pos2");
 				}
 			}
 			else
 			{
-				if (((Component)other).gameObject.CompareTag("Camera_Slide"))
+				if (other.gameObject.CompareTag("Camera_Slide"))
 				{
 					if (!NotFallCond && !NotCollideCond)
 					{
@@ -273,36 +272,36 @@ public class Player : MonoBehaviour
 				}
 				else
 				{
-					if (((Component)other).gameObject.CompareTag("Jump2"))
+					if (other.gameObject.CompareTag("Jump2"))
 					{
-						((Component)((Transform)((Component)this).transform)).SendMessage("setJump", "Jump2");
+						transform.SendMessage("setJump", "Jump2");
 						yield return new WaitForSeconds(2f);
-						((Component)((Transform)((Component)this).transform)).SendMessage("setJump", "Jump1");
+						transform.SendMessage("setJump", "Jump1");
 					}
 					else
 					{
-						if (((Component)other).gameObject.CompareTag("StartRock"))
+						if (other.gameObject.CompareTag("StartRock"))
 						{
-							((Component)this).SendMessage("setRunSFX", 1);
+							SendMessage("setRunSFX", 1);
 						}
 						else
 						{
-							if (((Component)other).gameObject.CompareTag("EndRock"))
+							if (other.gameObject.CompareTag("EndRock"))
 							{
-								((Component)this).SendMessage("setRunSFX", 0);
+								SendMessage("setRunSFX", 0);
 							}
 						}
 					}
 				}
 			}
 		}
-		if (((Component)other).gameObject.CompareTag("BladesSFX"))
+		if (other.gameObject.CompareTag("BladesSFX"))
 		{
 			Audio.SendMessage("Play", "bladesSFX");
 		}
 		else
 		{
-			if (((Component)other).gameObject.CompareTag("StoneSFX"))
+			if (other.gameObject.CompareTag("StoneSFX"))
 			{
 				Audio.SendMessage("Play", "stoneSFX");
 			}
@@ -324,7 +323,7 @@ public class Player : MonoBehaviour
 			once = false;
 			StartCoroutine(fadeOutCloth());
 			yield return new WaitForSeconds(5);
-			((Component)this).SendMessage("hasPowerUp", false);
+			SendMessage("hasPowerUp", false);
 			NotCollideCond = false;
 			Environment_Script.disablePowerUpAvoidObstacle();
 			setProfCloth(0);
@@ -360,23 +359,23 @@ public class Player : MonoBehaviour
 	{
 		// This only continues once z has reached TargetPos. Before that the call returns
 		// immediately, which is why Update keeps restarting it.
-		if (!(TargetPos > ((Component)this).transform.position.z) && once)
+		if (!(TargetPos > transform.position.z) && once)
 		{
 			once = false;
-			((Component)this).SendMessage("ResetSpeed");
+			SendMessage("ResetSpeed");
 			ballEffect.active = false;
 			cameraFollow.BlueFunction();
 			StartCoroutine(fadeOutCloth());
 			FadeOutBlock.fadeOutCond = true;
 			yield return new WaitForSeconds(5);
-			((Component)collideCoin).SendMessage("setCondNotFall", false);
+			collideCoin.SendMessage("setCondNotFall", false);
 			FadeOutBlock.fadeOutCond = false;
 			NotFallCond = false;
 			NotCollideCond = false;
-			((Component)this).SendMessage("hasPowerUp", false);
+			SendMessage("hasPowerUp", false);
 			Environment_Script.disablePowerUpNotLand();
 			setProfCloth(0);
-			((Component)this).SendMessage("avoidTurn", false);
+			SendMessage("avoidTurn", false);
 			// The no-fall timer is refilled with the obstacle duration (resetTime), not with
 			// NotFall_Time.
 			NotFallTime = resetTime;
@@ -399,8 +398,8 @@ public class Player : MonoBehaviour
 		currentCloth = 1;
 		setProfCloth(currentCloth);
 		StartCoroutine(Environment_Script.setPower_Up(false));
-		((Component)this).SendMessage("hasPowerUp", true);
-		((Component)((Transform)((Component)this).transform.FindChild("QEnemy"))).SendMessage("SetEnemyPos", "pos1");
+		SendMessage("hasPowerUp", true);
+		transform.FindChild("QEnemy").SendMessage("SetEnemyPos", "pos1");
 	}
 	
 	/// <summary>
@@ -413,19 +412,19 @@ public class Player : MonoBehaviour
 		Audio.SendMessage("Play", "powerupSFX");
 		NotFallCond = true;
 		NotCollideCond = true;
-		TargetPos = (int)(((Component)this).transform.position.z + distance);
+		TargetPos = (int)(transform.position.z + distance);
 		StartCoroutine(notFallFunction());
 		currentCloth = 2;
 		setProfCloth(currentCloth);
 		ballEffect.active = true;
-		((Component)collideCoin).active = true;
-		((Component)collideCoin).SendMessage("setCondNotFall", true);
+		collideCoin.active = true;
+		collideCoin.SendMessage("setCondNotFall", true);
 		spark.Emit();
-		((Component)this).SendMessage("IncSpeed");
-		((Component)this).SendMessage("avoidTurn", true);
-		((Component)this).SendMessage("hasPowerUp", true);
+		SendMessage("IncSpeed");
+		SendMessage("avoidTurn", true);
+		SendMessage("hasPowerUp", true);
 		cameraFollow.BlueFunction();
-		((Component)((Transform)((Component)this).transform.FindChild("QEnemy"))).SendMessage("SetEnemyPos", "pos1");
+		transform.FindChild("QEnemy").SendMessage("SetEnemyPos", "pos1");
 	}
 	
 	public virtual void setElectronizer()

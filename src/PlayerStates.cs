@@ -17,37 +17,15 @@ public class PlayerStates : MonoBehaviour
 	/// </summary>
 	public virtual void PauseObjects()
 	{
+		for (int i = 0; i < gameObjects.Length; i++)
 		{
-			GameObject[] objects = (GameObject[])gameObjects;
+			GameObject go = gameObjects[i];
+			if (go.active)
 			{
-				int i = 0;
-				while (true)
+				MonoBehaviour[] behaviours = go.GetComponents<MonoBehaviour>();
+				for (int j = 0; j < behaviours.Length; j++)
 				{
-					if (!(i < objects.Length))
-					{
-						break;
-					}
-					GameObject go = objects[i];
-					if (go.active)
-					{
-						{
-							MonoBehaviour[] behaviours = (MonoBehaviour[])go.GetComponents<MonoBehaviour>();
-							{
-								int j = 0;
-								while (true)
-								{
-									if (!(j < behaviours.Length))
-									{
-										break;
-									}
-									MonoBehaviour b = (MonoBehaviour)behaviours[j];
-									b.enabled = false;
-									j++;
-								}
-							}
-						}
-					}
-					i++;
+					behaviours[j].enabled = false;
 				}
 			}
 		}
@@ -81,24 +59,13 @@ public class PlayerStates : MonoBehaviour
 	
 	public virtual void PauseAnimations()
 	{
+		for (int i = 0; i < gameAnimations.Length; i++)
 		{
-			GameObject[] animations = (GameObject[])gameAnimations;
-			{
-				int i = 0;
-				while (true)
-				{
-					if (!(i < animations.Length))
-					{
-						break;
-					}
-					GameObject go = animations[i];
-					// Every entry in gameAnimations needs an Animation component, or this cast and
-					// access fail.
-					Animation auxAnim = (Animation)go.GetComponent(typeof(Animation));
-					auxAnim.enabled = false;
-					i++;
-				}
-			}
+			GameObject go = gameAnimations[i];
+			// Every entry in gameAnimations needs an Animation component, or this cast and
+			// access fail.
+			Animation auxAnim = (Animation)go.GetComponent(typeof(Animation));
+			auxAnim.enabled = false;
 		}
 	}
 	
@@ -108,7 +75,7 @@ public class PlayerStates : MonoBehaviour
 	/// </summary>
 	public virtual void ResumeCamera()
 	{
-		if (!((Behaviour)smoothFollow).enabled)
+		if (!smoothFollow.enabled)
 		{
 			smoothFollow.Reposition();
 			smoothFollow.enabled = true;
@@ -117,37 +84,15 @@ public class PlayerStates : MonoBehaviour
 	
 	public virtual void ResumeObjects()
 	{
+		for (int i = 0; i < gameObjects.Length; i++)
 		{
-			GameObject[] objects = (GameObject[])gameObjects;
+			GameObject go = gameObjects[i];
+			if (go.active)
 			{
-				int i = 0;
-				while (true)
+				MonoBehaviour[] behaviours = go.GetComponents<MonoBehaviour>();
+				for (int j = 0; j < behaviours.Length; j++)
 				{
-					if (!(i < objects.Length))
-					{
-						break;
-					}
-					GameObject go = objects[i];
-					if (go.active)
-					{
-						{
-							MonoBehaviour[] behaviours = (MonoBehaviour[])go.GetComponents<MonoBehaviour>();
-							{
-								int j = 0;
-								while (true)
-								{
-									if (!(j < behaviours.Length))
-									{
-										break;
-									}
-									MonoBehaviour b = (MonoBehaviour)behaviours[j];
-									b.enabled = true;
-									j++;
-								}
-							}
-						}
-					}
-					i++;
+					behaviours[j].enabled = true;
 				}
 			}
 		}
@@ -155,22 +100,11 @@ public class PlayerStates : MonoBehaviour
 	
 	public virtual void ResumeAnimations()
 	{
+		for (int i = 0; i < gameAnimations.Length; i++)
 		{
-			GameObject[] animations = (GameObject[])gameAnimations;
-			{
-				int i = 0;
-				while (true)
-				{
-					if (!(i < animations.Length))
-					{
-						break;
-					}
-					GameObject go = animations[i];
-					Animation auxAnim = (Animation)go.GetComponent(typeof(Animation));
-					auxAnim.enabled = true;
-					i++;
-				}
-			}
+			GameObject go = gameAnimations[i];
+			Animation auxAnim = (Animation)go.GetComponent(typeof(Animation));
+			auxAnim.enabled = true;
 		}
 	}
 	

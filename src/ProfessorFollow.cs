@@ -17,9 +17,9 @@ public class ProfessorFollow : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		float z = target.position.z - 10;
-		Vector3 aux_v = ((Component)this).transform.position;
-		aux_v.z = z;
-		((Component)this).transform.position = aux_v;
+		Vector3 position = transform.position;
+		position.z = z;
+		transform.position = position;
 	}
 	
 	public virtual void Main()

@@ -409,7 +409,7 @@ public class UIScript : MonoBehaviour
 	{
 		// Skipped when any panel is already showing, so a repeated Escape press does not stack
 		// menus.
-		if ((UnityEngine.Object)currentPanel == (UnityEngine.Object)null)
+		if (currentPanel == null)
 		{
 			Audio.SendMessage("Play", "buttonSFX");
 			currentPanel = gameMenu;
@@ -437,7 +437,7 @@ public class UIScript : MonoBehaviour
 			iPhoneSettings.screenCanDarken = false;
 			Screen.sleepTimeout = -1;
 		}
-		else if ((UnityEngine.Object)currentPanel != (UnityEngine.Object)gameRestart && (UnityEngine.Object)currentPanel != (UnityEngine.Object)gameQuit && (UnityEngine.Object)currentPanel != (UnityEngine.Object)watchAds && (UnityEngine.Object)currentPanel != (UnityEngine.Object)gameMenu && (UnityEngine.Object)currentPanel != (UnityEngine.Object)deadPanel && (UnityEngine.Object)currentPanel != (UnityEngine.Object)missionPanel && pauseCond)
+		else if (currentPanel != gameRestart && currentPanel != gameQuit && currentPanel != watchAds && currentPanel != gameMenu && currentPanel != deadPanel && currentPanel != missionPanel && pauseCond)
 		{
 			currentPanel = gameMenu;
 			currentPanel.SetActiveRecursively(true);
@@ -462,7 +462,7 @@ public class UIScript : MonoBehaviour
 				SendMessage("PauseAnimations");
 				SendMessage("PauseMusic");
 				moveUp = false;
-				if ((UnityEngine.Object)currentPanel == (UnityEngine.Object)gameMenu)
+				if (currentPanel == gameMenu)
 				{
 					yield return new WaitForSeconds(0.5f);
 					pauseButton.FindChild("play").active = false;
@@ -683,7 +683,7 @@ public class UIScript : MonoBehaviour
 	public virtual void mission(StatOfDead dead, bool reAtomize)
 	{
 		disableBTNS();
-		if ((UnityEngine.Object)currentPanel == (UnityEngine.Object)gameMenu)
+		if (currentPanel == gameMenu)
 		{
 			currentPanel.SetActiveRecursively(false);
 		}
@@ -801,7 +801,7 @@ public class UIScript : MonoBehaviour
 		for (i = gameResources.pointIndex; i < gameResources.pointArray.length; i++)
 		{
 			num = (int)gameResources.pointArray[i];
-			if (points > (float)num)
+			if (points > num)
 			{
 				AchieveString = AchieveString + ("Earned " + num + "\n");
 			}
@@ -848,7 +848,7 @@ public class UIScript : MonoBehaviour
 		{
 			currentDead = "Nothing";
 		}
-		if ((UnityEngine.Object)currentPanel == (UnityEngine.Object)gameMenu)
+		if (currentPanel == gameMenu)
 		{
 			currentPanel.SetActiveRecursively(false);
 		}
