@@ -53,7 +53,6 @@ public class CoinFollow : MonoBehaviour {
 	public virtual void Update (){
 		if (Animate)
 		{
-			float distCovered = (Time.time - startTime) * speed;
 			if (transform.localScale.x > MinSize)
 				transform.localScale += MinimizeSize;
 			if (transform.position.z >= endMarker.transform.position.z)
@@ -87,10 +86,9 @@ public class CoinFollow : MonoBehaviour {
 		Animate=false;
 		fracJourney=2;
 		endMarker=null;
-		int angleX = 90;
 		Quaternion rotation = transform.rotation;
 		Vector3 euler = rotation.eulerAngles;
-		euler.x = angleX;
+		euler.x = 90;
 		rotation.eulerAngles = euler;
 		transform.rotation = rotation;
 		// Deactivates the coin so it can be enabled again; OnEnable then resets its settings.

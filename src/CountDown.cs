@@ -23,14 +23,10 @@ public class CountDown : MonoBehaviour {
 		num=3;
 		sum=0;
 		// Scale is set to a quarter of the screen size in pixels.
-		float num2=screenWidth / 4;
 		Vector3 localScale = transform.localScale;
-		localScale.x = num2;
+		localScale.x = screenWidth / 4;
+		localScale.y = screenHeight / 4;
 		transform.localScale = localScale;
-		float num3=screenHeight / 4;
-		Vector3 localScale2 = transform.localScale;
-		localScale2.y = num3;
-		transform.localScale = localScale2;
 		
 		// The root receives ResumeGame when the count ends.
 		UI=transform.root;

@@ -31,7 +31,6 @@ public virtual void Start () {
 	}
 
 public virtual void Update () {
-		float distCovered = (Time.time - startTime) * speed;
 		transform.LookAt(pos);
  		
 		Vector3 rotation = transform.eulerAngles;

@@ -295,7 +295,7 @@ public class Environment: MonoBehaviour{
        if(!StartRandom){
            
            // Worlds go in order 0, 1, 2. Reaching 3 is clamped to 2 and random mode starts.
-           world = ++world ;
+           world++ ;
 		   currentWorld = world;
 		   if(world == 3){
 		   
@@ -411,8 +411,6 @@ public class Environment: MonoBehaviour{
          resetBlock(PreviousBlock);
 		 
       PreviousBlock = TargetBlock;
-	  Block PreviousBlockScript;
-      PreviousBlockScript = (Block)PreviousBlock.GetComponent("Block");
       
       
 	  Transform endPoint = TargetBlock.transform.Find("EndPoint");
@@ -427,8 +425,6 @@ public class Environment: MonoBehaviour{
 	      particle.particleSystem.startDelay = 10;
       }
 
-      bool cond = true;
-	  GameObject LastLevel = null;
 	  switchWorldCount++;
 	  
 	  if(switchWorldCount < switchWorldLimit){
@@ -464,7 +460,6 @@ public class Environment: MonoBehaviour{
         currentBlocks = hardBlocks;
      	woodWorld = true;
      	
-	    int tempWorld = specialWorld;
 	    specialWorld = Random.Range(0,3);
         condWorld = false;
 	    setAirWorld = false;
@@ -545,19 +540,16 @@ public class Environment: MonoBehaviour{
 		// straight, relative to prevAngle.
 		num1 = Random.Range(0,3);
 		if(num1 == 0){
-			float rand0 = prevAngle + 90 ;
 			Vector3 vector0 = TargetBlock.eulerAngles;
-			vector0.y = rand0 ;
+			vector0.y = prevAngle + 90 ;
 			TargetBlock.eulerAngles = vector0;
 		}else if(num1 == 1){
-			float rand1 = prevAngle - 90;
 			Vector3 vector1 = TargetBlock.eulerAngles;
-			vector1.y = rand1 ;
+			vector1.y = prevAngle - 90 ;
 			TargetBlock.eulerAngles = vector1;
 		}else if(num1 == 2){
-			float rand2 = prevAngle;
 			Vector3 vector2 = TargetBlock.eulerAngles;
-			vector2.y = rand2 ;
+			vector2.y = prevAngle ;
 			TargetBlock.eulerAngles = vector2;
 		
 		}
@@ -571,9 +563,8 @@ public class Environment: MonoBehaviour{
 	       PreviousBlock.SendMessage("removeTraps");
 	       switchWorldCount = 0;
 	       TargetBlock.FindChild("Block").renderer.active = false;
-	       Vector3 worldPos = pos;
 	       DimensionParticle.gameObject.SetActiveRecursively(true);
-	       DimensionParticle.transform.position = new Vector3(worldPos.x,2,worldPos.z - 10);
+	       DimensionParticle.transform.position = new Vector3(pos.x,2,pos.z - 10);
 	       
        
        }
@@ -606,13 +597,12 @@ public class Environment: MonoBehaviour{
    }
    
    public void generatePowerUpAvoidObstacle(){
-     bool cond = true;
      setPowerUp = false;
  	 // Hides obstacles on both live blocks, and disablePowerUpAvoidObstacle shows them again.
- 	 if(TargetBlock.transform.FindChild("Obstacle") && TargetBlock.transform.FindChild("Obstacle").gameObject.active == cond )
+ 	 if(TargetBlock.transform.FindChild("Obstacle") && TargetBlock.transform.FindChild("Obstacle").gameObject.active )
   	      TargetBlock.transform.FindChild("Obstacle").gameObject.SetActiveRecursively(false);
   	   
-  	   if(PreviousBlock.transform.FindChild("Obstacle") && PreviousBlock.transform.FindChild("Obstacle").gameObject.active == cond)
+  	   if(PreviousBlock.transform.FindChild("Obstacle") && PreviousBlock.transform.FindChild("Obstacle").gameObject.active)
   	       PreviousBlock.transform.FindChild("Obstacle").gameObject.SetActiveRecursively(false);
   	
    }  
@@ -720,9 +710,7 @@ public class Environment: MonoBehaviour{
       Vector3 pos_Down = new Vector3(posStart.x,HeightCurve,mid.z);
 	  Vector3 pos_Up = pos_Down;
 	  int cond = 1;
-	  Transform pooledObject = null; 
-        
-	   pooledObject = ObjectPooler.current.GetPooledObject().transform;
+	  Transform pooledObject = ObjectPooler.current.GetPooledObject().transform;
  
        pooledObject.transform.position = pos_Up;
 	   if(!(pooledObject.active)){

@@ -41,8 +41,6 @@ public class MonsterAI : MonoBehaviour {
 		if (isAnimate){
 			
 			animationTarget.Play(currentAnim);
-			float distCovered = (Time.time - startTime) * speed;
-			float fracJourney = distCovered / journeyLength;
 			
 			Vector3 pos = transform.position;
 			// Closes 0.18*deltaTime of the remaining z gap per frame. At 60 fps that is about 0.3%

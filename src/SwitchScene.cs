@@ -168,7 +168,6 @@ public class SwitchScene : MonoBehaviour {
 	if(loadOp != null && !activateScene)
 		{
 		
-			string loading = "Loading " + loadOp.progress.ToString() + "%";
 			Debug.Log("Laoding : "+loadOp.progress);
 			Loading.SendMessage("loadProgress",loadOp.progress);
 			
@@ -273,10 +272,9 @@ public class SwitchScene : MonoBehaviour {
 	public void BackToMenu(){
 								
 		
-		bool gg = true;
 		// When a music or language sub-page is open, back only returns to the option buttons and
 		// leaves the panel and cameras as they are.
-		if(OptionMusic.active == gg || OptionLanguage.active == gg){
+		if(OptionMusic.active || OptionLanguage.active){
 			BackTo_Option();
 		}else{
 			Audio.SendMessage("Play","buttonSFX");
@@ -288,32 +286,20 @@ public class SwitchScene : MonoBehaviour {
 			
 			// Each panel camera is disabled and put back to y = 0, the same position the Call
 			// methods set when enabling it, so every open starts from one place.
-			int offsetSCON = 0;
-			float tempStore_Y = StoreCamera.transform.position.y;
-			tempStore_Y = offsetSCON;
-			StoreCamera.transform.position = new Vector3(StoreCamera.transform.position.x,tempStore_Y,StoreCamera.transform.position.z);
+			StoreCamera.transform.position = new Vector3(StoreCamera.transform.position.x,0,StoreCamera.transform.position.z);
 			
 			StatsCamera.enabled = false;
 			
-			int offsetSTATS= 0;
-			float tempStats_Y = StatsCamera.transform.position.y;
-			tempStats_Y = offsetSTATS;
-			StatsCamera.transform.position = new Vector3(StatsCamera.transform.position.x,tempStats_Y,StatsCamera.transform.position.z);
+			StatsCamera.transform.position = new Vector3(StatsCamera.transform.position.x,0,StatsCamera.transform.position.z);
 			
 			AchievementsCamera.enabled = false;
 			
-			int offsetACHV= 0;
-			float tempACHV_Y = AchievementsCamera.transform.position.y;
-			tempACHV_Y = offsetACHV;
-			AchievementsCamera.transform.position = new Vector3(AchievementsCamera.transform.position.x,tempACHV_Y,AchievementsCamera.transform.position.z);
+			AchievementsCamera.transform.position = new Vector3(AchievementsCamera.transform.position.x,0,AchievementsCamera.transform.position.z);
 			
 			CoinCamera.enabled = false;
 			
 			
-			int offsetCON= 0;
-			float tempCON_Y = CoinCamera.transform.position.y;
-			tempCON_Y = offsetCON;
-			CoinCamera.transform.position = new Vector3(CoinCamera.transform.position.x,tempCON_Y,CoinCamera.transform.position.z);
+			CoinCamera.transform.position = new Vector3(CoinCamera.transform.position.x,0,CoinCamera.transform.position.z);
 		}
 	}
 	
@@ -329,10 +315,7 @@ public class SwitchScene : MonoBehaviour {
 	public void BackToStore(){
 		StoreCamera.enabled = true;
 			
-		int offsetSCON = 0;
-		float tempStore_Y = StoreCamera.transform.position.y;
-		tempStore_Y = offsetSCON;
-		StoreCamera.transform.position = new Vector3(StoreCamera.transform.position.x,tempStore_Y,StoreCamera.transform.position.z);
+		StoreCamera.transform.position = new Vector3(StoreCamera.transform.position.x,0,StoreCamera.transform.position.z);
 			
 		Audio.SendMessage("Play","buttonSFX");
 		currentPanel.SetActiveRecursively(false);
@@ -354,10 +337,7 @@ public class SwitchScene : MonoBehaviour {
 		
 		AchievementsCamera.enabled = true;
 		
-		int offsetCON = 0;
-		float tempCON_Y = AchievementsCamera.transform.position.y;
-		tempCON_Y = offsetCON;
-		AchievementsCamera.transform.position = new Vector3(AchievementsCamera.transform.position.x,tempCON_Y,AchievementsCamera.transform.position.z);	
+		AchievementsCamera.transform.position = new Vector3(AchievementsCamera.transform.position.x,0,AchievementsCamera.transform.position.z);	
 		
 			MenuLabel.SetActiveRecursively(true);
 			Audio.SendMessage("Play","buttonSFX");
@@ -388,10 +368,7 @@ public class SwitchScene : MonoBehaviour {
 		
 		StoreCamera.enabled = true;
 		
-		int offsetCON = 0;
-		float tempCON_Y = StoreCamera.transform.position.y;
-		tempCON_Y = offsetCON;
-		StoreCamera.transform.position = new Vector3(StoreCamera.transform.position.x,tempCON_Y,StoreCamera.transform.position.z);	
+		StoreCamera.transform.position = new Vector3(StoreCamera.transform.position.x,0,StoreCamera.transform.position.z);	
 		
 			MenuLabel.SetActiveRecursively(true);
 			Audio.SendMessage("Play","buttonSFX");
@@ -436,10 +413,7 @@ public class SwitchScene : MonoBehaviour {
 		CurrentCenter = MainMenu;
 		
 		StatsCamera.enabled = true;
-		int offsetCON = 0;
-		float tempCON_Y = StatsCamera.transform.position.y;
-		tempCON_Y = offsetCON;
-		StatsCamera.transform.position = new Vector3(StatsCamera.transform.position.x,tempCON_Y,StatsCamera.transform.position.z);	
+		StatsCamera.transform.position = new Vector3(StatsCamera.transform.position.x,0,StatsCamera.transform.position.z);	
 		
 			MenuLabel.SetActiveRecursively(true);
 			Audio.SendMessage("Play","buttonSFX");
@@ -480,10 +454,7 @@ public class SwitchScene : MonoBehaviour {
 	public void GoToCoin(){
 		CoinCamera.enabled = true;
 			
-		int offsetCON = 0;
-		float tempCON_Y = CoinCamera.transform.position.y;
-		tempCON_Y = offsetCON;
-		CoinCamera.transform.position = new Vector3(CoinCamera.transform.position.x,tempCON_Y,CoinCamera.transform.position.z);
+		CoinCamera.transform.position = new Vector3(CoinCamera.transform.position.x,0,CoinCamera.transform.position.z);
 		
 		Audio.SendMessage("Play","buttonSFX");
 		currentPanel.SetActiveRecursively(false);

@@ -1206,14 +1206,8 @@ CharacterControl();
 				// becomes even.
 				if(blockNum % 2 == 0){
 					
-					float tz = transform.position.z + 120;
-					
-					
-					Vector3 tempPos = current_particle1.position;
-					tempPos.z = tz;
-					
-					Vector3 pos = tempPos;//calculate position
-					
+					Vector3 pos = current_particle1.position;
+					pos.z = transform.position.z + 120;
 					current_particle1.position = pos;
 					
 					current_particle1.gameObject.SetActiveRecursively(true);
@@ -1243,12 +1237,8 @@ CharacterControl();
 	public void LateUpdate () {
 		 // The camera target's height is pinned to 5, so jumps and falls do not move the camera
 		 // vertically.
-		 int value = 5;
-		
-		Vector3 tPos = cameraTarget.position;
-			tPos.y = value;
-	 		Vector3 pos = 	tPos;
-		
+		Vector3 pos = cameraTarget.position;
+		pos.y = 5;
 		cameraTarget.position = pos;
 		
 		uiScript.Meter = (int)thisTransform.position.z;

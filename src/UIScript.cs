@@ -483,7 +483,7 @@ public class UIScript : MonoBehaviour
 		{
 			// The panel counts as hidden once its local y reaches minus half the screen height
 			// recorded in Start.
-			if (!(currentPanel.transform.localPosition.y <= (0f - screenHeight) / 2f))
+			if (!(currentPanel.transform.localPosition.y <= -screenHeight / 2f))
 			{
 				currentPanel.transform.Translate(0f, -0.1f, 0f);
 			}
@@ -619,8 +619,7 @@ public class UIScript : MonoBehaviour
 	public virtual void CallFacebookSharing()
 	{
 		Audio.SendMessage("Play", "buttonSFX");
-		float num = points;
-		facebook.SendMessage("ShareScore", num);
+		facebook.SendMessage("ShareScore", points);
 	}
 	
 	public virtual void doneSharing()

@@ -19,8 +19,6 @@ public class World1 : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		// GameObject.Find matches active objects only and returns null when none matches.
-		GameObject gameObject = GameObject.Find("particles");
 	}
 
 	public virtual void Start()

@@ -5,10 +5,8 @@ public class setSize : MonoBehaviour
 	public virtual void Awake () 
 	{
 		// Only y changes. x and z keep their scale.
-		float i = 0.6f;
-	
 		Vector3 scale = transform.localScale;
-		scale.y = i;
+		scale.y = 0.6f;
 		transform.localScale = scale;
 	
 	}
