@@ -145,16 +145,16 @@ public class AnimationController : MonoBehaviour {
             Audio.SendMessage("Play",runSFX);
 	}
 	
-	public virtual void setRunSFX (int num)
+	public virtual void setRunSFX (int ground)
 	{
         // 0 selects normal ground and 1 rock; other values keep the previous sound. isRock also
         // picks the landing and slide effects.
-        if (num == 0)
+        if (ground == 0)
         {
             runSFX = mainRunSFX;
             isRock = false;
         }
-        else if (num == 1)
+        else if (ground == 1)
         {
             runSFX = runRockSFX;
             isRock = true;

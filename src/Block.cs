@@ -48,9 +48,9 @@ public class Block : MonoBehaviour {
 		if (Traps.Length > 0)
 		{
 			// Integer Range excludes the maximum, so any index from 0 to Length-1 can be picked.
-			int num = UnityEngine.Random.Range(0,Traps.Length);
-			Traps[num].parent.gameObject.active = true;
-			Traps[num].gameObject.SetActiveRecursively(true);
+			int index = UnityEngine.Random.Range(0,Traps.Length);
+			Traps[index].parent.gameObject.active = true;
+			Traps[index].gameObject.SetActiveRecursively(true);
 		}
 	}
 	

@@ -11,7 +11,7 @@ public class CountDown : MonoBehaviour {
 	
 	private float centerY;
 	
-	private int num=0;
+	private int count=0;
 	
 	private float sum=0;
 	
@@ -20,7 +20,7 @@ public class CountDown : MonoBehaviour {
 		screenWidth=Screen.width;
 		screenHeight=Screen.height;
 		
-		num=3;
+		count=3;
 		sum=0;
 		// Scale is set to a quarter of the screen size in pixels.
 		Vector3 localScale = transform.localScale;
@@ -30,7 +30,7 @@ public class CountDown : MonoBehaviour {
 		
 		// The root receives ResumeGame when the count ends.
 		UI=transform.root;
-		SendMessage("writeTxtDefault",num + string.Empty);
+		SendMessage("writeTxtDefault",count + string.Empty);
 	}
 	
 	public virtual void FixedUpdate ()
@@ -41,17 +41,17 @@ public class CountDown : MonoBehaviour {
 		if (sum>1.0f)
 		{
 			sum=0;
-			if (num==1)
+			if (count==1)
 			{
 				UI.SendMessage("ResumeGame");
-				num=3;
-				SendMessage("writeTxtDefault",num + string.Empty);
+				count=3;
+				SendMessage("writeTxtDefault",count + string.Empty);
 				transform.active=false;
 			}
 			else
 			{
-				num--;
-				SendMessage("writeTxtDefault",num + string.Empty);
+				count--;
+				SendMessage("writeTxtDefault",count + string.Empty);
 			}
 			
 		}

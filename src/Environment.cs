@@ -234,9 +234,9 @@ public class Environment: MonoBehaviour{
 		// The safety collider and traps stay off on the first block, so the player cannot fall or
 		// be hit at spawn.
 		TargetBlock.FindChild("SaveCollider").gameObject.SetActiveRecursively(false);
-		Transform off1 =  TargetBlock.FindChild("Traps");
-		if (off1)
-			off1.gameObject.SetActiveRecursively(false);
+		Transform traps =  TargetBlock.FindChild("Traps");
+		if (traps)
+			traps.gameObject.SetActiveRecursively(false);
 		TargetBlock.FindChild("Turn").gameObject.SetActiveRecursively(true);
        	TargetBlock.parent = blocks;
 		
@@ -318,9 +318,9 @@ public class Environment: MonoBehaviour{
        TargetBlock.FindChild("Block").renderer.active = true;
        DimensionParticle.gameObject.SetActiveRecursively(false);
        if(!woodWorld)
-       player.SendMessage("gnerateParticles",world);
+       player.SendMessage("generateParticles",world);
        else 
-       player.SendMessage("gnerateParticles",3); 
+       player.SendMessage("generateParticles",3); 
    }
    
    public void changeDimension(){
@@ -364,7 +364,7 @@ public class Environment: MonoBehaviour{
    
    
    public void InitAirBlocks(){
-	   Transform airBlocksName;
+	   Transform airBlock;
 	   int i   =  0;
 	   int j   =  0;
 	   bool check = false;
@@ -372,9 +372,9 @@ public class Environment: MonoBehaviour{
 		 check = true;
 		 for(i  = 0; i < currentAirBlocks.Length && check != false; i++){
 		 
-				airBlocksName  = airBlocks.Find(currentAirBlocks[i].name + "(Clone)");
+				airBlock  = airBlocks.Find(currentAirBlocks[i].name + "(Clone)");
 			  
-				 if(!airBlocksName){
+				 if(!airBlock){
 						
 				 
 					 AirBlocks[j] = (Transform)Instantiate(currentAirBlocks[i],AirPosBlocks[j],Quaternion.identity); 	 
@@ -382,9 +382,9 @@ public class Environment: MonoBehaviour{
 				     check = false;								
 					                       
 				 }else{
-				     if(airBlocksName.transform.Find("EndPoint").position.z < player.position.z){
+				     if(airBlock.transform.Find("EndPoint").position.z < player.position.z){
 					 
-					           AirBlocks[j] =  airBlocksName.transform ;
+					           AirBlocks[j] =  airBlock.transform ;
 					           AirBlocks[j].transform.position = AirPosBlocks[j];
 					           check = false;
 					 }
@@ -436,9 +436,9 @@ public class Environment: MonoBehaviour{
 	  TargetBlock.parent = blocks;
 	  
 	  
-	  Transform off =  TargetBlock.FindChild("Traps");
-      if (off)
-	     off.gameObject.SetActiveRecursively(false);
+	  Transform traps =  TargetBlock.FindChild("Traps");
+      if (traps)
+	     traps.gameObject.SetActiveRecursively(false);
       
       TargetBlock.SendMessage("setTraps");
       
@@ -535,19 +535,19 @@ public class Environment: MonoBehaviour{
    
    //  rotate Block
    public void MakeTurnForBlocks(float prevAngle){
-        int num1;
+        int turn;
 		// Gives an equal chance of turning 90 degrees left, turning 90 degrees right, or going
 		// straight, relative to prevAngle.
-		num1 = Random.Range(0,3);
-		if(num1 == 0){
+		turn = Random.Range(0,3);
+		if(turn == 0){
 			Vector3 vector0 = TargetBlock.eulerAngles;
 			vector0.y = prevAngle + 90 ;
 			TargetBlock.eulerAngles = vector0;
-		}else if(num1 == 1){
+		}else if(turn == 1){
 			Vector3 vector1 = TargetBlock.eulerAngles;
 			vector1.y = prevAngle - 90 ;
 			TargetBlock.eulerAngles = vector1;
-		}else if(num1 == 2){
+		}else if(turn == 2){
 			Vector3 vector2 = TargetBlock.eulerAngles;
 			vector2.y = prevAngle ;
 			TargetBlock.eulerAngles = vector2;
@@ -620,16 +620,16 @@ public class Environment: MonoBehaviour{
    //==========PowerUp===========
     public void generatePowerUp(){
      
-	   int num;
+	   int pick;
 	   // Each of the three power-ups has an equal chance. The chosen object is moved, not cloned,
 	   // so only one of each exists.
-	   num = Random.Range(0,3); 
-	   if(num == 0) 
+	   pick = Random.Range(0,3); 
+	   if(pick == 0) 
 	      powerUp_Element = powerUp_Element_1;
-	   else if (num == 1) 
+	   else if (pick == 1) 
 	        powerUp_Element = powerUp_Element_2;
 	      
-	   else if(num == 2)
+	   else if(pick == 2)
 	        powerUp_Element = powerUp_Element_3;
 	   
 	      
@@ -752,12 +752,12 @@ public class Environment: MonoBehaviour{
    
    
     public int getRandomBlock() {
-   	   int num1;
+   	   int pick;
 	   // Picks from 1..Length-3, which leaves slot 0 (the world-end block) and the last slot (the
 	   // training block) out of the shuffle.
-	   num1 = Random.Range(1,currentBlocks.Length - 2); 
+	   pick = Random.Range(1,currentBlocks.Length - 2); 
 	   // Moves the pick into the Length-2 slot that generateNextBlock clones from.
-	   swap(num1,currentBlocks.Length - 2);
+	   swap(pick,currentBlocks.Length - 2);
 	   
 	   return 0;
 	}

@@ -43,7 +43,7 @@ public class Hack : MonoBehaviour {
 				
 			} else {
 				Touch currentTouch = new Touch();			
-				bool isCurrenTouch = false;
+				bool isCurrentTouch = false;
 				switch (state) {
 				case ControlState.WaitingForFirstTouch:
 					for (i = 0; i < touchCount; i++) {
@@ -64,13 +64,13 @@ public class Hack : MonoBehaviour {
 						if ((touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)) {
 							if (touch.fingerId == fingerDown) {
 		                    	currentTouch = touch;
-		                    	isCurrenTouch = true;
+		                    	isCurrentTouch = true;
 		                    	break;
 							}
 						}
 					}
 					
-						if (isCurrenTouch) {
+						if (isCurrentTouch) {
 							Vector2 v 	= fingerDownPosition;
 							Vector2 v1 	= currentTouch.position;
 							float yDif 	= v1.y - v.y;

@@ -254,7 +254,7 @@ public class TapControl : MonoBehaviour {
 		
 		ActiveSense = true;
 		
-		gnerateParticles(Environment.world);
+		generateParticles(Environment.world);
 		
 		 // This is integer division before the float conversion. For example, a height of 1920
 		 // gives 56 pixels as the vertical swipe threshold.
@@ -311,7 +311,7 @@ public class TapControl : MonoBehaviour {
 	/// uses only current_particle1 and leaves it inactive until updateParticles turns it on. Only
 	/// the world 0 branch checks that particles is set.
 	/// </summary>
-	public void gnerateParticles(int world){
+	public void generateParticles(int world){
 		
 	 if(world == 0){
 			//fog
@@ -1114,12 +1114,12 @@ CharacterControl();
 		// The revival puts the player at the previous block's target waypoint and aims at its
 		// first next waypoint. The 0.2 s wait comes before protection is given and monsters are
 		// removed.
-		Animation anim2 = transform.FindChild("Professor1_Skeleton").GetComponent<Animation>();
+		Animation skeletonAnimation = transform.FindChild("Professor1_Skeleton").GetComponent<Animation>();
 		
 		if(stateOfDead == StatOfDead.cliff) stateOfDead = StatOfDead.fall;
 	
 		BlockScript = Environment.PreviousBlock.GetComponent<Block>();
-		anim2.Play("Jump1");
+		skeletonAnimation.Play("Jump1");
 		
 		transform.position = BlockScript.TargetWayPoint.position;
 		
@@ -1146,25 +1146,25 @@ CharacterControl();
 		float i = 0.0f;
 		float rate = 1.0f / time; 
 		
-		float temp2 = 0;
+		float offset = 0;
 		
-		float temp3 = 0;
+		float lastOffset = 0;
 		
 		Vector3 side = Vector3.zero;
 		while (i < 1.0f)
 		{
 		    i += Time.deltaTime * rate;
 		   
-		    temp2 = Mathf.Lerp(0, endPos, i);
+		    offset = Mathf.Lerp(0, endPos, i);
 		    side = thisTransform.TransformDirection(Vector3.right);
-		    side *= (temp2 - temp3);
+		    side *= (offset - lastOffset);
 		    
 		    // Gravity is added while grounded so that the sideways Move keeps the controller
 		    // pressed onto the ground.
 		    if(character.isGrounded) side += Physics.gravity;
 		    
 		    character.Move(side);
-		    temp3 = temp2;
+		    lastOffset = offset;
 		    // Input is unlocked after 80% of the slide, so the next lane change can be queued
 		    // before this one finishes.
 		    if(i > 0.8f) condControl = true;
@@ -1202,7 +1202,7 @@ CharacterControl();
 						world3_incr = 0;
 			}else if(Environment.world == 1){
 				
-				// blockNum is reset to 1 in gnerateParticles, so sand stays hidden until blockNum
+				// blockNum is reset to 1 in generateParticles, so sand stays hidden until blockNum
 				// becomes even.
 				if(blockNum % 2 == 0){
 					

@@ -51,7 +51,7 @@ public class UIScript : MonoBehaviour
 	
 	public int Meter = 0;
 	
-	private int[] Data3 = new int[4];
+	private int[] runResult = new int[4];
 	
 	private GUIText yourGUItext;
 	
@@ -164,7 +164,7 @@ public class UIScript : MonoBehaviour
 		// Ad readiness comes in through this notification and enables the ads path in mission.
 		NotificationCenter.DefaultCenter().AddObserver(this, "AdsIsReady");
 		fadeIn.active = true;
-		Data3[3] = 1;
+		runResult[3] = 1;
 		writeOnce = true;
 		timeIncrease = 1f;
 		StartCoroutine(CheckTime());
@@ -384,25 +384,25 @@ public class UIScript : MonoBehaviour
 	/// </summary>
 	public virtual string TimeRemaining()
 	{
-		int num = (int)timeIncrease;
-		string text = null;
-		if (num > 59)
+		int seconds = (int)timeIncrease;
+		string time = null;
+		if (seconds > 59)
 		{
-			text = text + (num / 60) + ".";
+			time = time + (seconds / 60) + ".";
 		}
-		if (num >= 0)
+		if (seconds >= 0)
 		{
-			string text2 = (num % 60).ToString();
-			if (text2.Length < 2)
+			string secondsText = (seconds % 60).ToString();
+			if (secondsText.Length < 2)
 			{
-				text = text + ("0" + text2);
+				time = time + ("0" + secondsText);
 			}
 			else
 			{
-				text = text + text2;
+				time = time + secondsText;
 			}
 		}
-		return text;
+		return time;
 	}
 	
 	public virtual void pauseGame()
@@ -665,10 +665,10 @@ public class UIScript : MonoBehaviour
 	/// </summary>
 	public virtual void DestroySkeleton()
 	{
-		GameObject gameObject = GameObject.Find("professor");
-		Transform transform = gameObject.transform.FindChild("skeleton");
-		transform.parent = null;
-		UnityEngine.Object.Destroy(transform.gameObject);
+		GameObject professor = GameObject.Find("professor");
+		Transform skeleton = professor.transform.FindChild("skeleton");
+		skeleton.parent = null;
+		Destroy(skeleton.gameObject);
 	}
 	
 	public virtual void gotoMenu()
@@ -776,22 +776,22 @@ public class UIScript : MonoBehaviour
 	public virtual void setAchieves(StatOfDead dead)
 	{
 		int i;
-		int num;
+		int goal;
 		condMission = false;
 		for (i = gameResources.meterIndex; i < gameResources.meterArray.length; i++)
 		{
-			num = (int)gameResources.meterArray[i];
-			if (Meter > num)
+			goal = (int)gameResources.meterArray[i];
+			if (Meter > goal)
 			{
-				AchieveString = AchieveString + ("Ran " + num + "\n");
+				AchieveString = AchieveString + ("Ran " + goal + "\n");
 			}
 		}
 		for (i = gameResources.atomIndex; i < gameResources.atomArray.length; i++)
 		{
-			num = (int)gameResources.atomArray[i];
-			if (Atomic_Molecules > num)
+			goal = (int)gameResources.atomArray[i];
+			if (Atomic_Molecules > goal)
 			{
-				AchieveString = AchieveString + ("PickedUp " + num + "\n");
+				AchieveString = AchieveString + ("PickedUp " + goal + "\n");
 			}
 		}
 		// Example: Meter 50, Atomic_Molecules 7, timeIncrease 30 gives 5000 + 70 + 300 = 5370
@@ -799,10 +799,10 @@ public class UIScript : MonoBehaviour
 		points = Meter * 100 + Atomic_Molecules * 10 + timeIncrease * 10f;
 		for (i = gameResources.pointIndex; i < gameResources.pointArray.length; i++)
 		{
-			num = (int)gameResources.pointArray[i];
-			if (points > num)
+			goal = (int)gameResources.pointArray[i];
+			if (points > goal)
 			{
-				AchieveString = AchieveString + ("Earned " + num + "\n");
+				AchieveString = AchieveString + ("Earned " + goal + "\n");
 			}
 		}
 		death = dead;
@@ -860,35 +860,35 @@ public class UIScript : MonoBehaviour
 		{
 			points = 0f;
 		}
-		foreach (Transform transform2 in currentPanel.transform)
+		foreach (Transform child in currentPanel.transform)
 		{
-			if (transform2.name == "typeOfDeath")
+			if (child.name == "typeOfDeath")
 			{
-				transform2.FindChild(currentDead).active = true;
+				child.FindChild(currentDead).active = true;
 			}
-			else if (transform2.name == "Bar")
+			else if (child.name == "Bar")
 			{
-				transform2.gameObject.SetActiveRecursively(true);
-				transform2.FindChild("bar1").FindChild("Score").SendMessage("writeTxt", "[ffffff]" + points);
-				transform2.FindChild("bar2").FindChild("Atomic Molecules").SendMessage("writeTxt", "[ffffff]" + Atomic_Molecules);
+				child.gameObject.SetActiveRecursively(true);
+				child.FindChild("bar1").FindChild("Score").SendMessage("writeTxt", "[ffffff]" + points);
+				child.FindChild("bar2").FindChild("Atomic Molecules").SendMessage("writeTxt", "[ffffff]" + Atomic_Molecules);
 				// Clamped before saving so a negative distance is stored as 0.
 				if (Meter < 0)
 				{
 					Meter = 0;
 				}
-				transform2.FindChild("bar3").FindChild("Distance").SendMessage("writeTxt", "[ffffff]" + Meter);
+				child.FindChild("bar3").FindChild("Distance").SendMessage("writeTxt", "[ffffff]" + Meter);
 			}
 			else
 			{
-				transform2.gameObject.SetActiveRecursively(true);
+				child.gameObject.SetActiveRecursively(true);
 			}
 		}
 		Up();
-		// Data3[3] was set to 1 in Start and is sent along unchanged.
-		Data3[0] = (int)points;
-		Data3[1] = Meter;
-		Data3[2] = Atomic_Molecules;
-		readFile.SendMessage("checkNewScore", Data3);
+		// runResult[3] was set to 1 in Start and is sent along unchanged.
+		runResult[0] = (int)points;
+		runResult[1] = Meter;
+		runResult[2] = Atomic_Molecules;
+		readFile.SendMessage("checkNewScore", runResult);
 		currMission.SendMessage("CheckUpdate");
 	}
 }

@@ -14,14 +14,14 @@ public class UIStart : MonoBehaviour
 	
 	private GameObject Audio;
 	
-	private Transform currentTrnasform;
+	private Transform currentTransform;
 	
 	public virtual void Start()
 	{
 		iPhoneSettings.screenCanDarken = false;
 		Screen.sleepTimeout = -1;
-		currentTrnasform = fadeIn;
-		currentTrnasform.gameObject.active = true;
+		currentTransform = fadeIn;
+		currentTransform.gameObject.active = true;
 		Audio = GameObject.Find("AudioController");
 		Audio.SendMessage("Play", "LogoSFX");
 	}
@@ -31,14 +31,14 @@ public class UIStart : MonoBehaviour
 	/// </summary>
 	public virtual void onFinishFadingIn()
 	{
-		currentTrnasform = logo;
-		currentTrnasform.gameObject.active = true;
+		currentTransform = logo;
+		currentTransform.gameObject.active = true;
 	}
 	
 	public virtual void onFinishLogo()
 	{
-		currentTrnasform = fadeOut;
-		currentTrnasform.gameObject.active = true;
+		currentTransform = fadeOut;
+		currentTransform.gameObject.active = true;
 	}
 	
 	public virtual void onFinishFadingOut()

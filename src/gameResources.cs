@@ -99,52 +99,52 @@ public class gameResources : MonoBehaviour
 				
 	}
 	
-	public virtual void set_NotFallTime( int index )
+	public virtual void set_NotFallTime( int time )
 	{
 		
 		// Adds to the current value rather than setting it. resetData restores 200, 10 and 10.
-		NotFall_Time += index;
+		NotFall_Time += time;
 		
 	}
 	
 	
-	public virtual void set_NotObstacleTime( int index )
+	public virtual void set_NotObstacleTime( int time )
 	{
 		
-		NotObstacle_Time += index;
-		
-	}
-	
-	public virtual void set_CoinTime( int index )
-	{
-		
-		Coin_Time += index;
+		NotObstacle_Time += time;
 		
 	}
 	
-	public virtual void set_PowerUpTime( int index )
+	public virtual void set_CoinTime( int time )
 	{
 		
-		// Counts down from PowerUpStart rather than accumulating: index 2 gives 5.
-		AppearPowerUp = PowerUpStart - index;
+		Coin_Time += time;
 		
 	}
 	
-	public virtual void setAtomizer( bool index )
+	public virtual void set_PowerUpTime( int time )
 	{
-		reAtomizer = index;
+		
+		// Counts down from PowerUpStart rather than accumulating: time 2 gives 5.
+		AppearPowerUp = PowerUpStart - time;
+		
+	}
+	
+	public virtual void setAtomizer( bool value )
+	{
+		reAtomizer = value;
 	}
 	
 	
-	public virtual void setElectronizer( bool index )
+	public virtual void setElectronizer( bool value )
 	{
-		Electronizer = index;	
+		Electronizer = value;	
 	}
 	
 	
-	public virtual void setStartDistance( int index )
+	public virtual void setStartDistance( int distance )
 	{
-		StartDistance = index;	
+		StartDistance = distance;	
 	}
 	
 	/// <summary>
@@ -164,14 +164,14 @@ public class gameResources : MonoBehaviour
 
 	}
 	
-	public virtual void setPhotonizer( bool index )
+	public virtual void setPhotonizer( bool value )
 	{
-		Photonizer = index;	
+		Photonizer = value;	
 	}
 
 
-	public virtual void setDuality( bool index )
+	public virtual void setDuality( bool value )
 	{
-		Duality = index;	
+		Duality = value;	
 	}
 }

@@ -32,11 +32,11 @@ public class readFile : MonoBehaviour
 		{
 			
 		Debug.Log("enter here");
-		using (StreamReader RFile = File.OpenText(file))
+		using (StreamReader reader = File.OpenText(file))
 		
 			// One integer per line, with line n stored in Data[n], matching writeFile's order:
 			// score, distance, atoms, plays, total distance, total atoms.
-			for(string line = RFile.ReadLine(); line != null; line = RFile.ReadLine())
+			for(string line = reader.ReadLine(); line != null; line = reader.ReadLine())
 			{
 				Data[i] = int.Parse(line);
 				i++;			
