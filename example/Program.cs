@@ -1,5 +1,5 @@
 // The host example: it loads scene "Start", reads one command a line from standard input and does
-// the player's or the engine's part (../shared/STANDIN.md has the list), printing what the game does.
+// the player's or the engine's part (the README lists the commands), printing what the game does.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

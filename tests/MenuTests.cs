@@ -1,4 +1,4 @@
-// Jobs 1-10, 24 and 25 of JOBS.md: the splash and the menu.
+// The splash and the menu.
 using System.Globalization;
 using System.IO;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// Jobs 26 and 27 of JOBS.md, and the rules the jobs rest on: the mission order, the AudioController's
-// stops, triggers and the magnet, through the host example's scenes.
+// The mission order, the AudioController's stops, triggers and the magnet, through the host
+// example's scenes.
 using System.IO;
 using System.Linq;
 using UnityEngine;

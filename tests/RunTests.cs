@@ -1,6 +1,6 @@
-// Jobs 11-23 of JOBS.md: the run, from the camera's flight to death, pause and the tutorial. A run
-// after the tutorial starts on the monster block; with seed 1 the rock block and the block with the
-// hole follow, at 60 and 120.
+// The run, from the camera's flight to death, pause and the tutorial. A run after the tutorial
+// starts on the monster block; with seed 1 the rock block and the block with the hole follow, at 60
+// and 120.
 using System.Linq;
 using UnityEngine;
 using UnityStandIn;

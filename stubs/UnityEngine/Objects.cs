@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): objects, game objects, components, behaviours and the
-// transform hierarchy, with only the members the game scripts and their gap fillers call. The frame
-// loop, messages and scene loading that make them run are in Engine.cs.
+// transform hierarchy, with only the members the game scripts call. The frame loop, messages and
+// scene loading that make them run are in Engine.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
