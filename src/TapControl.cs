@@ -392,11 +392,11 @@ public class TapControl : MonoBehaviour {
 		Time.timeScale = TempSpeed;
 		
 		SendMessage("resumeSteps");
-		float temp = Time.timeScale;
+		float speed = Time.timeScale;
 		
-		temp += 0.4f;
-		if(temp > 3.0f) Time.timeScale = 3.0f;
-		else Time.timeScale = temp;	
+		speed += 0.4f;
+		if(speed > 3.0f) Time.timeScale = 3.0f;
+		else Time.timeScale = speed;	
 
 		uiScript.setSpeed(Time.timeScale);
 		

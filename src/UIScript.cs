@@ -220,7 +220,7 @@ public class UIScript : MonoBehaviour
 		AtomicMoleculesTrans.SendMessage("writeTxt", "-");
 		// Keeps the screen from dimming during play.
 		iPhoneSettings.screenCanDarken = false;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	public virtual void showMeters(float current)
@@ -435,7 +435,7 @@ public class UIScript : MonoBehaviour
 		{
 			Resume();
 			iPhoneSettings.screenCanDarken = false;
-			Screen.sleepTimeout = -1;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 		else if (currentPanel != gameRestart && currentPanel != gameQuit && currentPanel != watchAds && currentPanel != gameMenu && currentPanel != deadPanel && currentPanel != missionPanel && pauseCond)
 		{

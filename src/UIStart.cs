@@ -19,7 +19,7 @@ public class UIStart : MonoBehaviour
 	public virtual void Start()
 	{
 		iPhoneSettings.screenCanDarken = false;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		currentTransform = fadeIn;
 		currentTransform.gameObject.active = true;
 		Audio = GameObject.Find("AudioController");

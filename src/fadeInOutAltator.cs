@@ -69,9 +69,8 @@ public class fadeInOutAltator : MonoBehaviour
 	{
 		//Prevent iOS devices from sleeping during intro
 		iPhoneSettings.screenCanDarken = false;
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on on every platform, not only
-		// iOS.
-		Screen.sleepTimeout = -1;
+		// NeverSleep keeps the screen on on every platform, not only iOS.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		Audio = GameObject.Find("AudioController");
 		Audio.SendMessage("Play","LogoSFX");

@@ -156,7 +156,7 @@ public class gameResources : MonoBehaviour
 		NotFall_Time = 200;
 		NotObstacle_Time = 10;
 		Coin_Time = 10;
-		AppearPowerUp = 7;
+		AppearPowerUp = PowerUpStart;
 		reAtomizer = false;
 		Electronizer= false;
 		Photonizer = false;

@@ -19,7 +19,7 @@ public class movie : MonoBehaviour
     {
 	    // Prevent iOS devices from sleeping during video playback
 	    iPhoneSettings.screenCanDarken = false;
-	    Screen.sleepTimeout = -1;
+	    Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 	    Debug.Log("All Done!");
 	}
