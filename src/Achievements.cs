@@ -6,7 +6,4 @@ public class Achievements : MonoBehaviour {
 	/// </summary>
 	public virtual void OnEnable (){
 	}
-
-    public virtual void Main (){
-    }
 }

@@ -50,7 +50,4 @@ public class AnimateCamera : MonoBehaviour {
             // of the gap each frame.
             viewer.rotation = Quaternion.Slerp(viewer.rotation, rotation,Time.deltaTime*10);
 	}
-
-    public virtual void Main (){
-    }
 }

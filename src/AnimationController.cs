@@ -414,8 +414,4 @@ public class AnimationController : MonoBehaviour {
         animationTarget.CrossFade(Run);
         currentAnimate = Run;
     }
-
-    public virtual void Main ()
-	{
-	}
 }

@@ -41,8 +41,4 @@ Animation: {1}
   * weight {2:0.00}  speed {3:0.00} time {4:0.00}", new object[] {speed, animationState.name, animationState.weight, animationState.speed, animationState.normalizedTime, characterVelocity}));
 		}
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

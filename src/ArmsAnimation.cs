@@ -38,8 +38,4 @@ public class ArmsAnimation : MonoBehaviour {
 			animationTarget[i].Play("Arm" + (i+1) + "_Anim1");
 		}
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

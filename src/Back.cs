@@ -8,8 +8,4 @@ public class Back : MonoBehaviour {
 	public virtual void backClicked (int Index){
 		Application.LoadLevel(Index);
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

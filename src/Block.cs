@@ -58,8 +58,4 @@ public class Block : MonoBehaviour {
 		for (int i=0; i<Traps.Length; i++)
 			Traps[i].gameObject.SetActiveRecursively(false);
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

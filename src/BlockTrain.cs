@@ -19,8 +19,4 @@ public class BlockTrain : MonoBehaviour {
 	/// Starts as none until something sets the train state.
 	/// </summary>
 	public TrainState state = TrainState.none;
-
-    public virtual void Main ()
-	{
-	}
 }

@@ -42,8 +42,4 @@ public class ChangeTexture : MonoBehaviour {
 			}
 		}
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

@@ -20,8 +20,4 @@ public class CheckLock : MonoBehaviour {
 			SendMessage("changeHoverColor");
 		}
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

@@ -94,8 +94,4 @@ public class CoinFollow : MonoBehaviour {
 		// Deactivates the coin so it can be enabled again; OnEnable then resets its settings.
 		gameObject.active = false;
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

@@ -56,8 +56,4 @@ public class CountDown : MonoBehaviour {
 			
 		}
 	}
-
-    public virtual void Main ()
-	{
-	}
 }

@@ -16,7 +16,4 @@ public class Fix3dTextJS : MonoBehaviour {
 	
     public virtual void  Update (){
     }
-
-    public virtual void  Main (){
-    }
 }

@@ -15,7 +15,4 @@ public class FixGUITextJS : MonoBehaviour {
 	
 	public virtual void Update () {
 	}
-
-	public virtual void Main () {
-	}
 }

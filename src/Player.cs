@@ -436,8 +436,4 @@ public class Player : MonoBehaviour
 	{
 		getElectronizer(1500);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

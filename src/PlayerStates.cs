@@ -7,10 +7,6 @@ public class PlayerStates : MonoBehaviour
 	public GameObject[] gameAnimations;
 	public SmoothFollow smoothFollow;
 	
-	public PlayerStates()
-	{
-	}
-	
 	/// <summary>
 	/// Disables every MonoBehaviour on each listed object that is active. Inactive objects are
 	/// skipped, so ResumeObjects must see the same active set to restore exactly what was paused.
@@ -106,9 +102,5 @@ public class PlayerStates : MonoBehaviour
 			Animation auxAnim = (Animation)go.GetComponent(typeof(Animation));
 			auxAnim.enabled = true;
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

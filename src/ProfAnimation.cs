@@ -7,10 +7,6 @@ public class ProfAnimation : MonoBehaviour
     public Animation animationTarget;
     public String currentAnim;
 	
-	public ProfAnimation()
-	{
-	}
-	
 	public virtual void Start()
 	{
 	}
@@ -50,9 +46,5 @@ public class ProfAnimation : MonoBehaviour
 		{
 			animationTarget.Play("Run1");
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

@@ -6,10 +6,6 @@ public class ProfessorFollow : MonoBehaviour
 {
     public Transform target;
 	
-	public ProfessorFollow()
-	{
-	}
-	
 	/// <summary>
 	/// Only z is tracked, staying 10 units behind the target. x and y are kept, and this runs in
 	/// LateUpdate so it follows the target's movement for the same frame.
@@ -20,9 +16,5 @@ public class ProfessorFollow : MonoBehaviour
 		Vector3 position = transform.position;
 		position.z = z;
 		transform.position = position;
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

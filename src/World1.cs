@@ -13,9 +13,6 @@ public class World1 : MonoBehaviour
 	public Transform fog2_effect2;
 	public Transform current_particle1;
 	public Transform current_particle2;
-	public World1()
-	{
-	}
 
 	public virtual void Awake()
 	{
@@ -26,10 +23,6 @@ public class World1 : MonoBehaviour
 	}
 
 	public virtual void Update()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }

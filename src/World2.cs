@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class World2 : MonoBehaviour
 {
-	public World2()
-	{
-	}
-
 	/// <summary>
 	/// Unity calls Start once, before this component's first Update.
 	/// </summary>
@@ -16,10 +12,6 @@ public class World2 : MonoBehaviour
 	}
 
 	public virtual void Update()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }

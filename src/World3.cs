@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class World3 : MonoBehaviour
 {
-	public World3()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
@@ -16,10 +12,6 @@ public class World3 : MonoBehaviour
 	/// Unity calls Update every frame while the component is enabled.
 	/// </summary>
 	public virtual void Update()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }
